@@ -16,7 +16,7 @@ public static class ActivationService {
         try {
             // The using sits inside the try, so a failure while creating or disposing the
             // HttpClient is also mapped to an API error.
-            using (System.Net.Http.HttpClient httpClient = Helpers.HttpClient.GetHttpClient()) {
+            using (System.Net.Http.HttpClient httpClient = HttpClient.GetHttpClient()) {
                 var client = new Client(ApiPaths.DeviceURI, httpClient);
                 Log.Information("Attempting to send activation email to " + email + "...");
                 var req = new TokenRequest() { Email = email };
@@ -36,7 +36,7 @@ public static class ActivationService {
     public static async Task<TokenCreation?> SendRegisterUserEmail(string email) {
         // Here the try sits inside the using, so an exception from GetHttpClient reaches the
         // caller unmapped.
-        using (System.Net.Http.HttpClient httpClient = Helpers.HttpClient.GetHttpClient()) {
+        using (System.Net.Http.HttpClient httpClient = HttpClient.GetHttpClient()) {
             try {
                 var client = new Client(ApiPaths.DeviceURI, httpClient);
                 Log.Information("Attempting to send registration email to " + email + "...");

@@ -19,6 +19,7 @@ using MelmeZo.Models.Network;
 using MelmeZo.Services;
 using Serilog;
 using DRARIDEXFlaskClient.API;
+using User = MelmeZo.Models.Device.User;
 using MelmeZo.Events.Actions;
 
 namespace MelmeZo.Flask.Services

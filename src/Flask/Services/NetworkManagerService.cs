@@ -40,7 +40,7 @@ public class NetworkManagerService : INetworkManagerService
     private async Task<SavedNetwork> AddNetwork(Network network, string? password, bool hidden)
     
     {
-        using var httpClient = API.HttpClient.GetHttpClient();
+        using var httpClient = HttpClient.GetHttpClient();
         var client = new Client(Config.ApiPaths.DeviceURI, httpClient);
         // A null password skips the check entirely; a non-null one must pass
         // IsValidNetworkPassword, and failing it throws before any request is sent.
@@ -81,7 +81,7 @@ public class NetworkManagerService : INetworkManagerService
         await systemWifiService.DisableSystemWifi();
         try
         {
-            using var httpClient = API.HttpClient.GetHttpClient();
+            using var httpClient = HttpClient.GetHttpClient();
             // Status becomes Connecting before any request; SocketIOService's current_connection
             // handler ignores pushed updates while this status holds, so this method decides the
             // connection shown.
@@ -139,7 +139,7 @@ public class NetworkManagerService : INetworkManagerService
     /// </summary>
     public async Task<CurrentConnection> ConnectToKnownNetwork(int id)
     {
-        using var httpClient = API.HttpClient.GetHttpClient();
+        using var httpClient = HttpClient.GetHttpClient();
         var client = new Client(Config.ApiPaths.DeviceURI, httpClient);
         
         try
@@ -177,7 +177,7 @@ public class NetworkManagerService : INetworkManagerService
         
         try
         {
-            using var httpClient = API.HttpClient.GetHttpClient();
+            using var httpClient = HttpClient.GetHttpClient();
             var client = new Client(Config.ApiPaths.DeviceURI, httpClient);
             // The context's current connection is left as it was here; later updates come from
             // socket events or GetCurrentConnection.
@@ -204,7 +204,7 @@ public class NetworkManagerService : INetworkManagerService
     {
         try
         {
-                using var httpClient = API.HttpClient.GetHttpClient();
+                using var httpClient = HttpClient.GetHttpClient();
                 Log.Information("Attempting to get current network...");
                 var client = new Client(Config.ApiPaths.DeviceURI, httpClient);
                 var connection = await client.ConnectionGETAsync();
@@ -229,7 +229,7 @@ public class NetworkManagerService : INetworkManagerService
     {
         try
         {
-            using var httpClient = API.HttpClient.GetHttpClient();
+            using var httpClient = HttpClient.GetHttpClient();
             var client = new Client(Config.ApiPaths.DeviceURI, httpClient);
             // The ID is the device's network ID: ConnectToNetwork passes the one AddNetwork
             // returned, and OnNetworkEvent passes -1 when the event carries no network.
@@ -256,7 +256,7 @@ public class NetworkManagerService : INetworkManagerService
     {
         try
         {
-            using var httpClient = API.HttpClient.GetHttpClient();
+            using var httpClient = HttpClient.GetHttpClient();
             var client = new Client(Config.ApiPaths.DeviceURI, httpClient);
 
             Log.Information("Attempting to request list of known networks...");
@@ -290,7 +290,7 @@ public class NetworkManagerService : INetworkManagerService
     {
         try
         {
-            using var httpClient = API.HttpClient.GetHttpClient();
+            using var httpClient = HttpClient.GetHttpClient();
             var client = new Client(Config.ApiPaths.DeviceURI, httpClient);
 
             Log.Information("Attempting to request a network scan...");

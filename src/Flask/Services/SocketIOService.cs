@@ -32,7 +32,7 @@ public class SocketIOService : IWebSocketService
     /// Replaced whole by RefreshSocket, so every handler is attached again in InitializeSocket for
     /// each new client.
     /// </summary>
-    private SocketIO socketIO;
+    private SocketIOClient.SocketIO socketIO;
     /// <summary>
     /// Decides whether a lost socket is reported as the device being Disconnected; it starts false,
     /// so no loss is reported until a caller sets it.
@@ -58,7 +58,7 @@ public class SocketIOService : IWebSocketService
         {
             // Starts on HTTP long polling and lets the client upgrade to WebSocket when the server
             // allows it.
-            socketIO = new SocketIO(
+            socketIO = new SocketIOClient.SocketIO(
                 ApiPaths.DeviceURI, options: new SocketIOOptions()
                 {
                     Transport = TransportProtocol.Polling,
@@ -157,7 +157,7 @@ public class SocketIOService : IWebSocketService
 
     private void AnyHandler(string eventName, SocketIOResponse response)
     {
-        var obj = response.GetValue(0);
+        var obj = response.GetValue<JsonElement>(0);
         Debug.WriteLine(obj,eventName);
     }
     

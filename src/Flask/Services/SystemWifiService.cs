@@ -10,6 +10,10 @@ namespace MelmeZo.Flask.Services {
 
         private readonly IDeviceContextService deviceContextService;
 
+        public SystemWifiService(IDeviceContextService deviceContextService) {
+            this.deviceContextService = deviceContextService;
+        }
+
         public async Task DisableSystemWifi() {
 
             if (UserSettingsHelper.SystemWifiManagement == false) {

@@ -1,0 +1,14 @@
+namespace MelmeZo.Events.Actions
+{
+    public enum NetworkAction
+    {
+        Connect,
+        ConnectHidden,
+        DisableSystemWifi,
+        Disconnect,
+        Forget,
+        GetCurrent,
+        List,
+        ListKnown
+    }
+}

@@ -1,0 +1,8 @@
+namespace MelmeZo.Events.EventArgs
+{
+    public class NotificationArgs : System.EventArgs
+    {
+        public string Message { get; set; } = string.Empty;
+        public string? Title { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace DRARIDEXFlaskClient.API
+{
+    /// <summary>
+    /// The device answered with a status outside 2xx, or with a body that is not the value expected.
+    /// </summary>
+    public class ApiException : Exception
+    {
+        public int StatusCode { get; }
+        public string? Response { get; }
+
+        public ApiException(string message, int statusCode, string? response, Exception? innerException = null)
+            : base(message, innerException)
+        {
+            StatusCode = statusCode;
+            Response = response;
+        }
+    }
+}

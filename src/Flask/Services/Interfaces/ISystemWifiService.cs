@@ -1,0 +1,7 @@
+namespace MelmeZo.Flask.Services.Interfaces
+{
+    public interface ISystemWifiService
+    {
+        Task DisableSystemWifi();
+    }
+}

@@ -1,0 +1,11 @@
+namespace MelmeZo.Models.Network
+{
+    public enum ConnectionStatusEnum
+    {
+        Connected,
+        Connecting,
+        Disconnected,
+        NoInternet,
+        Unknown
+    }
+}

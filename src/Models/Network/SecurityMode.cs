@@ -1,0 +1,8 @@
+namespace MelmeZo.Models.Network
+{
+    public enum SecurityMode
+    {
+        Open,
+        Secure
+    }
+}

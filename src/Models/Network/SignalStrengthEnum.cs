@@ -1,0 +1,10 @@
+namespace MelmeZo.Models.Network
+{
+    public enum SignalStrengthEnum
+    {
+        Excellent,
+        Good,
+        Moderate,
+        Poor
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelmeZo.Models
+{
+    public enum WifiAdapterStatus
+    {
+        Unknown,
+        On,
+        Off
+    }
+}

@@ -1,0 +1,8 @@
+namespace MelmeZo.Services
+{
+    public interface IUSBDeviceService
+    {
+        delegate void NewDeviceCallback();
+        delegate void DeviceRemovedCallback();
+    }
+}

@@ -1,0 +1,6 @@
+namespace MelmeZo.Services
+{
+    public interface IWebSocketService
+    {
+    }
+}

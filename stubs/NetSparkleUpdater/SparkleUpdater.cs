@@ -1,0 +1,219 @@
+// Stand-in for NetSparkleUpdater (not served here): a plain update service. It reads the appcast
+// (Sparkle RSS) over HTTP, compares the newest item's version with the installed one, downloads
+// the enclosure and starts it. There is NO signature check: Ed25519Checker only keeps its
+// arguments. Events are raised on the thread that created the updater (the UI thread).
+using System.Diagnostics;
+using System.IO;
+using System.Net.Http;
+using System.Reflection;
+using System.Xml.Linq;
+using NetSparkleUpdater.Enums;
+using NetSparkleUpdater.Events;
+using NetSparkleUpdater.SignatureVerifiers;
+
+namespace NetSparkleUpdater
+{
+    public delegate void UpdateDetected(object sender, UpdateDetectedEventArgs e);
+    public delegate void CloseApplication();
+    public delegate void DownloadEvent(AppCastItem item, string path);
+
+    public class AppCastItem
+    {
+        public string Version { get; set; } = string.Empty;
+        public string DownloadLink { get; set; } = string.Empty;
+    }
+
+    public class UpdateInfo
+    {
+        public UpdateStatus Status { get; set; }
+        public AppCastItem? LatestVersion { get; set; }
+    }
+
+    public class SparkleUpdater
+    {
+        private static readonly XNamespace SparkleXml = "http://www.andymatuschak.org/xml-namespaces/sparkle";
+        private readonly string appcastUrl;
+        private readonly SynchronizationContext? context = SynchronizationContext.Current;
+        private readonly System.Net.Http.HttpClient http = new();
+        private readonly Dictionary<string, string> downloads = new();
+        private CancellationTokenSource? download;
+        private AppCastItem? downloading;
+        private string? reportedVersion;
+
+        public bool RelaunchAfterUpdate { get; set; }
+        public string CustomInstallerArguments { get; set; } = string.Empty;
+
+        public event UpdateDetected? UpdateDetected;
+        public event CloseApplication? CloseApplication;
+        public event DownloadEvent? DownloadStarted;
+        public event DownloadEvent? DownloadFinished;
+
+        public SparkleUpdater(string appcastUrl, Ed25519Checker signatureVerifier)
+        {
+            this.appcastUrl = appcastUrl;
+        }
+
+        private string InstalledVersion =>
+            (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version?.ToString() ?? "0.0.0.0";
+
+        /// <summary>
+        /// Checks once a day in the background, the first time at once when doInitialCheck is set.
+        /// </summary>
+        public void StartLoop(bool doInitialCheck)
+        {
+            _ = Task.Run(async () =>
+            {
+                if (!doInitialCheck) await Task.Delay(TimeSpan.FromDays(1));
+                while (true)
+                {
+                    await CheckForUpdatesAtUserRequest();
+                    await Task.Delay(TimeSpan.FromDays(1));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Reads the appcast; a newer version than the installed one raises UpdateDetected, once
+        /// per version in a run.
+        /// </summary>
+        public async Task<UpdateInfo> CheckForUpdatesAtUserRequest()
+        {
+            AppCastItem? latest;
+            try
+            {
+                var feed = XDocument.Parse(await http.GetStringAsync(appcastUrl));
+                latest = feed.Descendants("item").Select(item =>
+                {
+                    var enclosure = item.Element("enclosure");
+                    return new AppCastItem
+                    {
+                        Version = (string?)enclosure?.Attribute(SparkleXml + "version") ?? (string?)item.Element(SparkleXml + "version") ?? "0",
+                        DownloadLink = (string?)enclosure?.Attribute("url") ?? string.Empty
+                    };
+                }).MaxBy(item => Version.TryParse(item.Version, out var v) ? v : new Version());
+            }
+            catch (Exception)
+            {
+                return new UpdateInfo { Status = UpdateStatus.CouldNotDetermine };
+            }
+
+            if (latest == null || !Version.TryParse(latest.Version, out var newest) || newest <= Version.Parse(InstalledVersion))
+            {
+                return new UpdateInfo { Status = UpdateStatus.UpdateNotAvailable };
+            }
+
+            if (latest.Version != reportedVersion)
+            {
+                reportedVersion = latest.Version;
+                var args = new UpdateDetectedEventArgs(latest, new ApplicationConfig { InstalledVersion = InstalledVersion });
+                Raise(() => UpdateDetected?.Invoke(this, args));
+            }
+            return new UpdateInfo { Status = UpdateStatus.UpdateAvailable, LatestVersion = latest };
+        }
+
+        public async Task InitAndBeginDownload(AppCastItem item)
+        {
+            string path = await GetDownloadPathForAppCastItem(item);
+            download = new CancellationTokenSource();
+            downloading = item;
+            Raise(() => DownloadStarted?.Invoke(item, path));
+            try
+            {
+                using (var source = await http.GetStreamAsync(item.DownloadLink, download.Token))
+                using (var target = File.Create(path))
+                {
+                    await source.CopyToAsync(target, download.Token);
+                }
+                downloading = null;
+                Raise(() => DownloadFinished?.Invoke(item, path));
+            }
+            catch (OperationCanceledException)
+            {
+                downloading = null;
+                File.Delete(path);
+            }
+        }
+
+        public Task<string> GetDownloadPathForAppCastItem(AppCastItem item)
+        {
+            if (!downloads.TryGetValue(item.Version, out var path))
+            {
+                string name = Path.GetFileName(new Uri(item.DownloadLink).LocalPath);
+                path = Path.Combine(Path.GetTempPath(), string.IsNullOrEmpty(name) ? "update-" + item.Version + ".exe" : name);
+                downloads[item.Version] = path;
+            }
+            return Task.FromResult(path);
+        }
+
+        /// <summary>
+        /// Starts the downloaded installer, then asks the application to close.
+        /// </summary>
+        public void InstallUpdate(AppCastItem item, string installPath)
+        {
+            Process.Start(new ProcessStartInfo(installPath, CustomInstallerArguments) { UseShellExecute = true });
+            Raise(() => CloseApplication?.Invoke());
+        }
+
+        public bool IsDownloadingItem(AppCastItem item) => downloading == item;
+
+        public void CancelFileDownload() => download?.Cancel();
+
+        private void Raise(Action raise)
+        {
+            if (context != null) context.Post(_ => raise(), null);
+            else raise();
+        }
+    }
+}
+
+namespace NetSparkleUpdater.Enums
+{
+    public enum UpdateStatus
+    {
+        UpdateAvailable,
+        UpdateNotAvailable,
+        UserSkipped,
+        CouldNotDetermine
+    }
+
+    public enum SecurityMode
+    {
+        Unsafe = 1,
+        UseIfPossible = 2,
+        Strict = 3,
+        OnlyVerifySoftwareDownloads = 4
+    }
+}
+
+namespace NetSparkleUpdater.Events
+{
+    public class ApplicationConfig
+    {
+        public string InstalledVersion { get; set; } = string.Empty;
+    }
+
+    public class UpdateDetectedEventArgs : EventArgs
+    {
+        public AppCastItem LatestVersion { get; }
+        public ApplicationConfig ApplicationConfig { get; }
+
+        public UpdateDetectedEventArgs(AppCastItem latestVersion, ApplicationConfig applicationConfig)
+        {
+            LatestVersion = latestVersion;
+            ApplicationConfig = applicationConfig;
+        }
+    }
+}
+
+namespace NetSparkleUpdater.SignatureVerifiers
+{
+    /// <summary>
+    /// Keeps its arguments only: the stand-in checks no signature.
+    /// </summary>
+    public class Ed25519Checker
+    {
+        public Ed25519Checker(SecurityMode mode, string publicKey)
+        {
+        }
+    }
+}
