@@ -1,8 +1,9 @@
 /*
- * The start: builds the device context and every service (each subscribes to the context's
- * events in its constructor), puts the context into the application resources for the XAML
- * DataContexts, shows the tray icon and opens the socket to the device, which starts the
- * device's initialization.
+ * The start: asks for the terms of service until they are accepted, builds the device context and
+ * every service (each subscribes to the context's events in its constructor), puts the context into
+ * the application resources for the XAML DataContexts, shows the tray icon, whose click opens the
+ * menu, opens the socket to the device, which starts the device's initialization, and starts the
+ * update checks.
  */
 using System.Windows;
 using Hardcodet.Wpf.TaskbarNotification;
@@ -20,16 +21,28 @@ namespace MelmeZo
 
         private DeviceContextService deviceContextService = null!;
         private TaskbarIcon? trayIcon;
+        private UI.MainMenu.MenuWindow? menuWindow;
 
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+
+            if (!UserSettingsHelper.TermsOfServiceAccepted)
+            {
+                if (new TermsOfService().ShowDialog() != true)
+                {
+                    Shutdown();
+                    return;
+                }
+                UserSettingsHelper.TermsOfServiceAccepted = true;
+            }
 
             deviceContextService = new DeviceContextService(Dispatcher);
             Resources["DeviceContext"] = deviceContextService;
 
             var systemWifiService = new SystemWifiService(deviceContextService);
             var socketService = new SocketIOService(deviceContextService);
+            var autoUpdateService = new AutoUpdateService();
 
             serviceProvider = new ServiceCollection()
                 .AddSingleton<IDeviceContextService>(deviceContextService)
@@ -39,15 +52,37 @@ namespace MelmeZo
                 .AddSingleton<INotificationService>(new NotificationService(deviceContextService))
                 .AddSingleton<IUSBDeviceService>(new USBDeviceService(deviceContextService))
                 .AddSingleton<IWebSocketService>(socketService)
+                .AddSingleton<IAutoUpdateService>(autoUpdateService)
                 .BuildServiceProvider();
 
             trayIcon = Current.GetIcon();
-            trayIcon?.ForceCreate(false);
+            if (trayIcon != null)
+            {
+                trayIcon.TrayLeftMouseUp += (sender, args) => ShowMenu();
+                trayIcon.ForceCreate(false);
+            }
 
             // A lost socket then marks the device as disconnected.
             socketService.CanDisconnect = true;
             socketService.Connect();
             _ = systemWifiService.BeginListening();
+            autoUpdateService.Start();
+        }
+
+        /// <summary>
+        /// Shows the menu (one window, hidden when it loses focus) once the device is ready for it.
+        /// </summary>
+        private void ShowMenu()
+        {
+            if (!deviceContextService.MainMenuAvailable()) return;
+
+            if (menuWindow == null || !menuWindow.IsLoaded)
+            {
+                menuWindow = new UI.MainMenu.MenuWindow(deviceContextService);
+            }
+            menuWindow.Show();
+            menuWindow.Activate();
+            deviceContextService.MainMenuOpen = true;
         }
 
         protected override void OnExit(ExitEventArgs e)

@@ -1,4 +1,4 @@
-using MelmeZo.Config;
+using MelmeZo.Events.Actions;
 using MelmeZo.Events;
 using MelmeZo.Events.EventArgs;
 using MelmeZo.Models.Device;
@@ -57,10 +57,10 @@ public partial class LicensePreferencePage : Page
     /// </summary>
     private void UpdateDeviceInfo()
     {
-        if (this.deviceContextService.DeviceConfiguration.Data != null)
+        if (this.deviceContextService.DeviceConfiguration != null)
         {
-            this.DeviceTypeLabel.Text = this.deviceContextService.DeviceConfiguration.Data.DeviceModel;
-            this.DeviceSoftwareVersionLabel.Text = this.deviceContextService.DeviceConfiguration.Data.DeviceSoftwareVersion;
+            this.DeviceTypeLabel.Text = this.deviceContextService.DeviceConfiguration.DeviceModel;
+            this.DeviceSoftwareVersionLabel.Text = this.deviceContextService.DeviceConfiguration.DeviceSoftwareVersion;
         }  
         else
         {

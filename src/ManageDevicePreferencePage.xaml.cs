@@ -1,5 +1,5 @@
 using MelmeZo.Components;
-using MelmeZo.Config;
+using MelmeZo.Events.Actions; using MelmeZo.Models.Network;
 using MelmeZo.Events;
 using MelmeZo.Events.EventArgs;
 using MelmeZo.Helpers;
@@ -83,7 +83,7 @@ public partial class ManageDevicePreferencePage : Page
 
             this.deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.AutomaticReset);
             // Wi-Fi status is unknown after a reset until it is polled again.
-            this.deviceContextService.WifiStatus = WifiStatusEnum.Unknown;
+            this.deviceContextService.ConnectionStatus = ConnectionStatusEnum.Unknown;
 
             // Windows are closed after the request because the device is about to be reset.
             WindowHelpers.CloseAllWindows();
@@ -104,8 +104,8 @@ public partial class ManageDevicePreferencePage : Page
         if (result == true)
         {
              // The reset token comes from the dialog and is passed with the manual reset request.
-             this.deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.ManualReset, resetToken: dialog.ResetToken);
-             this.deviceContextService.WifiStatus = WifiStatusEnum.Unknown;
+             this.deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.ManualReset, null, dialog.ResetToken);
+             this.deviceContextService.ConnectionStatus = ConnectionStatusEnum.Unknown;
 
             WindowHelpers.CloseAllWindows();
         }

@@ -1,9 +1,9 @@
 using MelmeZo.Components;
-using MelmeZo.Config;
+using MelmeZo.Events; using MelmeZo.Events.Actions;
 using MelmeZo.Events.EventArgs;
-using MelmeZo.Flask;
+using MelmeZo.Flask; using MelmeZo.UI.NetworkConnection;
 using MelmeZo.Helpers;
-using MelmeZo.Models;
+using MelmeZo.Models.Device; using MelmeZo.Models.Network;
 using MelmeZo.Services;
 using System.Collections.Generic;
 using System.Linq;
@@ -121,18 +121,18 @@ namespace MelmeZo
             SignInButton.Visibility = Visibility.Visible;
             // Enabled only when there is a current network and Wi-Fi reports Connected. With
             // neither, the button stays visible but explains what is needed.
-            SignInButton.IsEnabled = deviceContextService.CurrentNetwork.Data != null && deviceContextService.WifiStatus == WifiStatusEnum.Connected;
-            SignInButton.Content = (deviceContextService.CurrentNetwork.Data != null && deviceContextService.WifiStatus == WifiStatusEnum.Connected) ? "Sign In" : "Connect to a network to sign in";
+            SignInButton.IsEnabled = deviceContextService.CurrentConnection.Data != null && deviceContextService.ConnectionStatus == ConnectionStatusEnum.Connected;
+            SignInButton.Content = (deviceContextService.CurrentConnection.Data != null && deviceContextService.ConnectionStatus == ConnectionStatusEnum.Connected) ? "Sign In" : "Connect to a network to sign in";
             SignOutButton.Visibility = Visibility.Collapsed;
             SettingsButton.Visibility = Visibility.Collapsed;
             ActivateButton.Visibility = Visibility.Collapsed;
             SupportButton.Visibility = Visibility.Collapsed;
             MenuTitleText = "Sign in to Draridex.";
-            // Uses a null-conditional on CurrentNetwork, but the lines above already dereference
-            // CurrentNetwork.Data without one.
-            if (deviceContextService.CurrentNetwork?.Data != null)
+            // Uses a null-conditional on CurrentConnection, but the lines above already dereference
+            // CurrentConnection.Data without one.
+            if (deviceContextService.CurrentConnection?.Data != null)
             {
-                MenuSubtitleText = $"You're connected to {deviceContextService.CurrentNetwork.Data.Name}. You're ready to sign in.";
+                MenuSubtitleText = $"You're connected to {deviceContextService.CurrentConnection.Data.ConnectionName}. You're ready to sign in.";
             }
             else
             {
@@ -145,16 +145,16 @@ namespace MelmeZo
             ActivateButton.Visibility = Visibility.Visible;
             // Same rule as signing in: activation needs a current network and a Connected Wi-Fi
             // status.
-            ActivateButton.IsEnabled = deviceContextService.CurrentNetwork.Data != null && deviceContextService.WifiStatus == WifiStatusEnum.Connected;
-            ActivateButton.Content = (deviceContextService.CurrentNetwork.Data != null && deviceContextService.WifiStatus == WifiStatusEnum.Connected) ? "Activate Device" : "Connect to a network to activate";
+            ActivateButton.IsEnabled = deviceContextService.CurrentConnection.Data != null && deviceContextService.ConnectionStatus == ConnectionStatusEnum.Connected;
+            ActivateButton.Content = (deviceContextService.CurrentConnection.Data != null && deviceContextService.ConnectionStatus == ConnectionStatusEnum.Connected) ? "Activate Device" : "Connect to a network to activate";
             SignInButton.Visibility = Visibility.Collapsed;
             SignOutButton.Visibility = Visibility.Collapsed;
             SettingsButton.Visibility = Visibility.Collapsed;
             SupportButton.Visibility = Visibility.Collapsed;
             MenuTitleText = "Let's activate this device.";
-            if (deviceContextService.CurrentNetwork?.Data != null)
+            if (deviceContextService.CurrentConnection?.Data != null)
             {
-                MenuSubtitleText = $"You're connected to {deviceContextService.CurrentNetwork.Data.Name}. You're ready to activate.";
+                MenuSubtitleText = $"You're connected to {deviceContextService.CurrentConnection.Data.ConnectionName}. You're ready to activate.";
             }
             else
             {
@@ -265,8 +265,8 @@ namespace MelmeZo
                 {
                     // Matching is by SSID alone, so every entry sharing the current SSID is caught
                     // by this branch and only the last one seen is kept.
-                    if (deviceContextService.CurrentNetwork?.Data != null &&
-                        deviceContextService.CurrentNetwork.Data.SSID == item.network.SSID)
+                    if (deviceContextService.CurrentConnection?.Data?.Network != null &&
+                        deviceContextService.CurrentConnection.Data.Network.SSID == item.network.SSID)
                     {
                         connectedNetwork = item;
                         continue;
@@ -280,14 +280,14 @@ namespace MelmeZo
                 // The same colour resource name feeds both the icon and the border, so both always
                 // match the lobby state.
                 if (deviceContextService.SecureLobbyState != null &&
-                    SecureLobbyStateHelper.ShouldDisplay(deviceContextService.SecureLobbyState.Data))
+                    SecureLobbyStateHelper.ShouldDisplay(deviceContextService.SecureLobbyState))
                 {
                     Wpf.Ui.Controls.CardControl card = new Wpf.Ui.Controls.CardControl
                     {
-                        Header = $"Secure Lobby: {SecureLobbyStateHelper.GetName(deviceContextService.SecureLobbyState.Data)}",
+                        Header = $"Secure Lobby: {SecureLobbyStateHelper.GetName(deviceContextService.SecureLobbyState)}",
                         Icon = Wpf.Ui.Common.SymbolRegular.LockClosed28,
-                        IconForeground = (Brush)FindResource(SecureLobbyStateHelper.GetColourResourceName(deviceContextService.SecureLobbyState.Data)),
-                        BorderBrush = (Brush)FindResource(SecureLobbyStateHelper.GetColourResourceName(deviceContextService.SecureLobbyState.Data)),
+                        IconForeground = (Brush)FindResource(SecureLobbyStateHelper.GetColourResourceName(deviceContextService.SecureLobbyState)),
+                        BorderBrush = (Brush)FindResource(SecureLobbyStateHelper.GetColourResourceName(deviceContextService.SecureLobbyState)),
                         Margin = new Thickness(0.0, 8.0, 0.0, 8.0),
                     };
                     WifiAPs.Items.Add(card);
@@ -352,11 +352,11 @@ namespace MelmeZo
                     }
                 };
                 items.Add(button);
-                if (deviceContextService.DeviceConfiguration.Data != null)
+                if (deviceContextService.DeviceConfiguration != null)
                 {
                     WifiAPs.Items.Add(new TextBlock()
                     {
-                        Text = "Edge MAC Address: " + deviceContextService.DeviceConfiguration.Data.MacAddress,
+                        Text = "Edge MAC Address: " + deviceContextService.DeviceConfiguration.WifiMacAddress,
                         Foreground = (Brush)FindResource("TextFillColorSecondaryBrush"),
                         HorizontalAlignment = HorizontalAlignment.Stretch,
                         TextAlignment = TextAlignment.Center,
@@ -382,7 +382,7 @@ namespace MelmeZo
         {
             Configure();
             if (args.Updated == StateUpdate.Networks ||
-                args.Updated == StateUpdate.CurrentNetwork ||
+                args.Updated == StateUpdate.CurrentConnection ||
                 args.Updated == StateUpdate.NetworkWarnings)
             {
                 UpdateMenu();
@@ -391,7 +391,7 @@ namespace MelmeZo
 
         private void SettingsButton_Click(object sender, RoutedEventArgs e)
         {
-            Window existingWindow = WindowHelpers.IsWindowOpen<Preferences>();
+            Window existingWindow = WindowHelpers.IsWindowOpen<UI.Settings.Preferences>();
             if (existingWindow != null)
             {
                 existingWindow.Activate();
@@ -400,7 +400,7 @@ namespace MelmeZo
             }
             else
             {
-                Preferences preferencesWindow = new Preferences(deviceContextService)
+                UI.Settings.Preferences preferencesWindow = new UI.Settings.Preferences(deviceContextService)
                 {
                     Name = "Settings"
                 };
@@ -473,16 +473,12 @@ namespace MelmeZo
             bool? dialogResult = hidden.ShowDialog();
             if (dialogResult == true)
             {
-                // One access point is built per address entered, each carrying the entered network
-                // name as its SSID. The password is turned into a plain string for the event.
+                // A hidden network is not in the scan, so it has no access points. The password is
+                // turned into a plain string for the event.
                 deviceContextService.NetworkEvent.CreateEvent(NetworkAction.Connect, new Network
                 {
                     SSID = hidden.NetworkName,
-                    VisibleAPs = hidden.Address.Select(addr => new MelmeZo.Flask.Models.AccessPoint()
-                    {
-                        Ssid = hidden.NetworkName,
-                        Bssid = addr
-                    }).ToList(),
+                    VisibleAPs = new List<AccessPoint>(),
                     SecurityType = hidden.Security,
                 }, SecurityHelpers.SecureStringToString(hidden.Password), hidden.SaveNetwork);
             }
@@ -494,7 +490,7 @@ namespace MelmeZo
         /// </summary>
         private void SupportButton_Click(object sender, RoutedEventArgs e)
         {
-            Window existingWindow = WindowHelpers.IsWindowOpen<Preferences>();
+            Window existingWindow = WindowHelpers.IsWindowOpen<UI.Settings.Preferences>();
             if (existingWindow != null)
             {
                 existingWindow.Activate();
@@ -503,7 +499,7 @@ namespace MelmeZo
             }
             else
             {
-                Preferences preferencesWindow = new Preferences(deviceContextService)
+                UI.Settings.Preferences preferencesWindow = new UI.Settings.Preferences(deviceContextService)
                 {
                     Name = "Settings"
                 };

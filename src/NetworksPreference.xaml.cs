@@ -1,7 +1,7 @@
-using MelmeZo.Config;
+using MelmeZo.Events; using MelmeZo.Events.Actions; using MelmeZo.Components;
 using MelmeZo.Events.EventArgs;
 using MelmeZo.Helpers;
-using MelmeZo.Models;
+using MelmeZo.Models.Network;
 using MelmeZo.Services;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,7 +59,7 @@ namespace MelmeZo
                     Content = "Forget",
                     Foreground = System.Windows.Media.Brushes.Red,
                     Tag = network.SSID,
-                    Appearance = Wpf.Ui.Common.ControlAppearance.Secondary
+                    Appearance = Wpf.Ui.Controls.ControlAppearance.Secondary
                 };
                 button.Click += ForgetNetwork;
                 NetworkListView.Children.Add(new Wpf.Ui.Controls.CardControl
@@ -102,7 +102,7 @@ namespace MelmeZo
         {
             // Network and current-network updates also rebuild the list, as well as changes to the
             // known networks themselves.
-            if (args.Updated != StateUpdate.KnownNetworks && args.Updated != StateUpdate.Networks && args.Updated != StateUpdate.CurrentNetwork)
+            if (args.Updated != StateUpdate.KnownNetworks && args.Updated != StateUpdate.Networks && args.Updated != StateUpdate.CurrentConnection)
             {
                 return;
             }

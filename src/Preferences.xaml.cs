@@ -1,4 +1,4 @@
-using MelmeZo.Models;
+using MelmeZo.Models.Device;
 using MelmeZo.Services;
 using System.Collections.ObjectModel;
 using System.Windows;

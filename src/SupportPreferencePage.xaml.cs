@@ -1,4 +1,4 @@
-using MelmeZo.Config;
+using MelmeZo.Events.Actions;
 using MelmeZo.Events;
 using MelmeZo.Events.EventArgs;
 using MelmeZo.Services;

@@ -1,8 +1,8 @@
 using MelmeZo.Components;
-using MelmeZo.Config;
+using MelmeZo.Events; using MelmeZo.Events.Actions;
 using MelmeZo.Events.EventArgs;
 using MelmeZo.Helpers;
-using MelmeZo.Models;
+using MelmeZo.Models.Device;
 using MelmeZo.Services;
 using System.Windows;
 using System.Windows.Controls;

@@ -7,7 +7,7 @@
  * TextChanged handlers apply the right rule. Activation results come back through the state-change
  * event, which toggles the busy state and shows licence errors.
  */
-using MelmeZo.Models;
+using MelmeZo.Models.Device;
 using MelmeZo.Services;
 using System;
 using System.Linq;
@@ -19,8 +19,8 @@ using MelmeZo.Flask.Services;
 using MelmeZo.Events.EventArgs;
 using MelmeZo.Events;
 using MelmeZo.Helpers;
-using MelmeZo.Config;
-using AuthenticationAction = MelmeZo.Config.AuthenticationAction;
+using MelmeZo.Events.Actions; using MelmeZo.Flask.Errors;
+using AuthenticationAction = MelmeZo.Events.Actions.AuthenticationAction;
 
 namespace MelmeZo.Flask
 {

@@ -7,7 +7,7 @@
  * creating the user come back through the state-change event and are shown in the error label.
  */
 using MelmeZo.Services;
-using DRARIDEXFlaskClient;
+using DRARIDEXFlaskClient.API;
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -20,9 +20,9 @@ using Wpf.Ui.Controls;
 using MelmeZo.Helpers;
 using MelmeZo.Events.EventArgs;
 using MelmeZo.Events;
-using MelmeZo.Config;
+using MelmeZo.Events.Actions; using MelmeZo.Flask.Errors;
 using MelmeZo.Flask.Services;
-using MelmeZo.Models;
+using MelmeZo.Models.Device; using User = MelmeZo.Models.Device.User;
 
 namespace MelmeZo.Flask
 {
@@ -109,7 +109,7 @@ namespace MelmeZo.Flask
             {
                 // The result of this request is reported later through the state-change event; the
                 // cursor is reset right after the event is raised.
-                deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.Login, new User()
+                deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.RegisterUser, new User()
                 {
                     UserName = Email.Text,
                     AuthToken = tokenId?.Token_id.ToString() ?? string.Empty,

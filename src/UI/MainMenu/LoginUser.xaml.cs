@@ -1,7 +1,7 @@
 /*
  * Runs a two-step email sign-in dialog. The first click asks the activation service to email a
  * token and keeps the returned TokenCreation. The same text box then takes the six-digit code, and
- * the second click raises a LoginUser authentication event. The emailSent flag picks which step
+ * the second click raises a RegisterUser authentication event. The emailSent flag picks which step
  * OnClick and the validity checks apply. Errors from the email request are shown at once, while
  * later user-state errors arrive through OnStateChanged.
  */
@@ -14,6 +14,7 @@ using MelmeZo.Helpers;
 using MelmeZo.Models.Device;
 using MelmeZo.Services;
 using DRARIDEXFlaskClient.API;
+using User = MelmeZo.Models.Device.User;
 using System;
 using System.Diagnostics;
 using System.Windows;
@@ -87,7 +88,7 @@ namespace MelmeZo.UI.MainMenu
                 // Email.Text holds the typed code in this step; AuthToken gets the token id from
                 // the email request rather than the code, and the machine name is used as the
                 // device name.
-                deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.LoginUser, new User() { UserName = Email.Text, AuthToken=tokenId?.Token_id.ToString() ?? string.Empty, DeviceName = Environment.MachineName }, Email.Text);
+                deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.RegisterUser, new User() { UserName = Email.Text, AuthToken=tokenId?.Token_id.ToString() ?? string.Empty, DeviceName = Environment.MachineName }, Email.Text);
             } 
             this.Cursor = Cursors.Arrow;
         }

@@ -461,7 +461,7 @@ namespace MelmeZo.UI.MainMenu
                         Header = new CardHeader()
                         {
                             Title = $"Secure Lobby: {SecureLobbyStateHelper.GetName(deviceContextService.SecureLobbyState)}",
-                            Subtitle = deviceContextService.SecureLobbyState == SecureLobbyStateHelper.SecureLobbyState.Active ? "Draridex IP: " + deviceContextService.CurrentConnection?.Data?.DraridexIp : "",
+                            Subtitle = deviceContextService.SecureLobbyState == SecureLobbyStateEnum.Active ? "Draridex IP: " + deviceContextService.CurrentConnection?.Data?.DraridexIp : "",
                         },
                         Icon = new SymbolIcon() { Symbol = SymbolRegular.Diversity24 },
                         Foreground = FindResource(SecureLobbyStateHelper.GetColourResourceName(deviceContextService.SecureLobbyState)) as Brush,
@@ -574,7 +574,7 @@ namespace MelmeZo.UI.MainMenu
         private void SettingsButton_Click(object sender, RoutedEventArgs e)
         {
             // Check if existing settings window created in memory
-            var openWindow = MelmeZo.Helpers.WindowHelpers.IsWindowOpen<Preferences>();
+            var openWindow = MelmeZo.Helpers.WindowHelpers.IsWindowOpen<MelmeZo.UI.Settings.Preferences>();
             if (openWindow != null)
             {
                 // Open the already open window and set focus
@@ -585,7 +585,7 @@ namespace MelmeZo.UI.MainMenu
             else
             {
                 // Create a new settings window
-                Preferences preferences = new Preferences(deviceContextService);
+                var preferences = new MelmeZo.UI.Settings.Preferences(deviceContextService);
                 preferences.Name = "Settings";
 
                 // Remember the new window that we opened.
@@ -646,7 +646,7 @@ namespace MelmeZo.UI.MainMenu
         private void SupportButton_Click(object sender, RoutedEventArgs e)
         {
             // Check if existing settings window created in memory
-            var openWindow = MelmeZo.Helpers.WindowHelpers.IsWindowOpen<Preferences>();
+            var openWindow = MelmeZo.Helpers.WindowHelpers.IsWindowOpen<MelmeZo.UI.Settings.Preferences>();
             if (openWindow != null)
             {
                 // Open the already open window and set focus
@@ -657,7 +657,7 @@ namespace MelmeZo.UI.MainMenu
             else
             {
                 // Create a new settings window
-                Preferences preferences = new Preferences(deviceContextService);
+                var preferences = new MelmeZo.UI.Settings.Preferences(deviceContextService);
                 preferences.Name = "Settings";
 
                 // Remember the new window that we opened.

@@ -64,7 +64,7 @@ namespace MelmeZo.UI.Settings
         /// <param name="e"></param>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var centerScreen = WindowHelpers.CenterPoint(GetWindow(this));
+            var centerScreen = WindowHelpers.CenterPoint(Window.GetWindow(this));
 
             // The confirmation dialog is centred on the window hosting this page, using the point
             // from WindowHelpers.CenterPoint.
@@ -93,7 +93,7 @@ namespace MelmeZo.UI.Settings
 
         private void ManualResetButton_Click(object sender, RoutedEventArgs e)
         {
-            var centerScreen = WindowHelpers.CenterPoint(GetWindow(this));
+            var centerScreen = WindowHelpers.CenterPoint(Window.GetWindow(this));
             var dialog = new ManualResetDialog(centerScreen.X, centerScreen.Y);
             var result = dialog.ShowDialog();
 

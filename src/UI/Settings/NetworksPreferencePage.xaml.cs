@@ -125,7 +125,7 @@ namespace MelmeZo.UI.Settings
         {
             // The null-forgiving operator assumes the page is hosted in a window. The dialog is
             // placed at that window's centre.
-            Point relativeTo = GetWindow(this)!.CenterPoint();
+            Point relativeTo = Window.GetWindow(this)!.CenterPoint();
 
             var confirmDialog = new ReusableDialog(relativeTo.X, relativeTo.Y)
                 .SetHeader("Forget Network")
