@@ -56,6 +56,8 @@ namespace MelmeZo
                 .BuildServiceProvider();
 
             trayIcon = Current.GetIcon();
+            // Built now, so the menu follows the device from the start; the tray click shows it.
+            menuWindow = NewMenu();
             if (trayIcon != null)
             {
                 trayIcon.TrayLeftMouseUp += (sender, args) => ShowMenu();
@@ -70,19 +72,24 @@ namespace MelmeZo
         }
 
         /// <summary>
-        /// Shows the menu (one window, hidden when it loses focus) once the device is ready for it.
+        /// Shows the menu (one window, hidden when it loses focus; a new one once it was closed)
+        /// when the device is ready for it.
         /// </summary>
         private void ShowMenu()
         {
             if (!deviceContextService.MainMenuAvailable()) return;
 
-            if (menuWindow == null || !menuWindow.IsLoaded)
-            {
-                menuWindow = new UI.MainMenu.MenuWindow(deviceContextService);
-            }
+            menuWindow ??= NewMenu();
             menuWindow.Show();
             menuWindow.Activate();
             deviceContextService.MainMenuOpen = true;
+        }
+
+        private UI.MainMenu.MenuWindow NewMenu()
+        {
+            var menu = new UI.MainMenu.MenuWindow(deviceContextService);
+            menu.Closed += (sender, args) => menuWindow = null;
+            return menu;
         }
 
         protected override void OnExit(ExitEventArgs e)
