@@ -39,7 +39,6 @@ namespace MelmeZo.Services
         bool IsActivating();
         bool IsDeviceConnected();
         bool IsInitializing();
-        bool MainMenuAvailable();
         void AddBlockedIP(BlockedIP blockedIP);
     }
 }

@@ -2,7 +2,6 @@ namespace MelmeZo.Flask.Services.Interfaces
 {
     public interface IAutoUpdateService
     {
-        void Start();
         Task<bool> CheckForUpdate();
     }
 }
