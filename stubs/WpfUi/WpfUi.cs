@@ -166,7 +166,13 @@ namespace Wpf.Ui.Controls
         }
     }
 
-    public class CardAction : ButtonBase { }
+    public class CardAction : System.Windows.Controls.Button
+    {
+        public CardAction()
+        {
+            HorizontalContentAlignment = HorizontalAlignment.Stretch;
+        }
+    }
 
     public class CardExpander : Expander
     {
