@@ -26,7 +26,6 @@ namespace NetSparkleUpdater
     public class UpdateInfo
     {
         public UpdateStatus Status { get; set; }
-        public AppCastItem? LatestVersion { get; set; }
     }
 
     public class SparkleUpdater
@@ -108,7 +107,7 @@ namespace NetSparkleUpdater
                 var args = new UpdateDetectedEventArgs(latest, new ApplicationConfig { InstalledVersion = InstalledVersion });
                 Raise(() => UpdateDetected?.Invoke(this, args));
             }
-            return new UpdateInfo { Status = UpdateStatus.UpdateAvailable, LatestVersion = latest };
+            return new UpdateInfo { Status = UpdateStatus.UpdateAvailable };
         }
 
         public async Task InitAndBeginDownload(AppCastItem item)

@@ -1,8 +1,9 @@
 /*
  * Stand-in for the Draridex device (a device is not rebuilt): its HTTPS API and Socket.IO feed on
- * one port, with in-memory state and the nearby Wi-Fi networks of device.json. It is also the
- * licence server, and as such never reports the device as licensed and refuses every licence
- * request, so no user, session or signed-in action can exist here.
+ * one port, with in-memory state and the identity, addresses, reset code and nearby Wi-Fi
+ * networks of device.json. It is also the licence server, and as such never reports the device
+ * as licensed and refuses every licence request, so no user, session or signed-in action can
+ * exist here.
  *
  * Usage: node server.js [port]   (or PORT=...). Lines typed on standard input push socket events:
  *   alert <code> [key=value ...]
@@ -28,11 +29,11 @@ function currentConnection() {
   const c = state.connection;
   return {
     network: c ? c.network : null,
-    network_addresses: { local_ip: c ? '192.168.1.23' : null, gateway_ip: c ? '192.168.1.1' : null },
+    network_addresses: { local_ip: c ? data.addresses.local_ip : null, gateway_ip: c ? data.addresses.gateway_ip : null },
     wired_network_addresses: { local_ip: null, gateway_ip: null },
     internet_access: !!c,
     captive_portal_detected: false,
-    public_ip: c ? '198.51.100.7' : null,
+    public_ip: c ? data.addresses.public_ip : null,
     secure_lobby_state: 'inactive',
     secure_lobby_connections: { local_ip: null, gateway_ip: null },
   };

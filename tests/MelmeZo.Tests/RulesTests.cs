@@ -14,8 +14,8 @@ public class RulesTests
     [Fact]
     public void AStatusTheCatalogueDoesNotListGivesANewErrorThatIsNotIgnorable()
     {
-        var teapot = APIErrorHelper.GetDraridexAPIError(DraridexAPIAction.getConnection, new ApiException("x", 418, null));
-        var gateway = APIErrorHelper.GetDraridexAPIError(DraridexAPIAction.getHealth, new ApiException("x", 504, null));
+        var teapot = APIErrorHelper.GetDraridexAPIError(DraridexAPIAction.getConnection, new ApiException("x", 418));
+        var gateway = APIErrorHelper.GetDraridexAPIError(DraridexAPIAction.getHealth, new ApiException("x", 504));
 
         Assert.Equal(418, teapot.HttpCode);
         Assert.False(teapot.Ignorable);

@@ -6,13 +6,11 @@ namespace DRARIDEXFlaskClient.API
     public class ApiException : Exception
     {
         public int StatusCode { get; }
-        public string? Response { get; }
 
-        public ApiException(string message, int statusCode, string? response, Exception? innerException = null)
+        public ApiException(string message, int statusCode, Exception? innerException = null)
             : base(message, innerException)
         {
             StatusCode = statusCode;
-            Response = response;
         }
     }
 }

@@ -43,7 +43,7 @@ namespace DRARIDEXFlaskClient.API
         public Task ConnectionDELETEAsync() => Send(HttpMethod.Delete, "/api/connection");
         public Task<ICollection<VisibleAP>> ScanAsync() => Send<ICollection<VisibleAP>>(HttpMethod.Get, "/api/connection/scan");
 
-        private async Task<string> Send(HttpMethod method, string path, object? body = null)
+        private async Task<(int Status, string Text)> Send(HttpMethod method, string path, object? body = null)
         {
             using var request = new HttpRequestMessage(method, baseUrl + path);
             if (body != null)
@@ -56,14 +56,14 @@ namespace DRARIDEXFlaskClient.API
             int status = (int)response.StatusCode;
             if (status < 200 || status > 299)
             {
-                throw new ApiException($"The HTTP status code of the response was not expected ({status}).", status, text);
+                throw new ApiException($"The HTTP status code of the response was not expected ({status}).", status);
             }
-            return text;
+            return (status, text);
         }
 
         private async Task<T> Send<T>(HttpMethod method, string path, object? body = null)
         {
-            string text = await Send(method, path, body);
+            var (status, text) = await Send(method, path, body);
             T? value;
             try
             {
@@ -71,9 +71,9 @@ namespace DRARIDEXFlaskClient.API
             }
             catch (JsonException e)
             {
-                throw new ApiException("Could not deserialize the response body.", 200, text, e);
+                throw new ApiException("Could not deserialize the response body.", status, e);
             }
-            return value ?? throw new ApiException("The response body was empty.", 200, text);
+            return value ?? throw new ApiException("The response body was empty.", status);
         }
     }
 }
