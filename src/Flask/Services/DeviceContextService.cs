@@ -13,6 +13,7 @@ using System.Linq;
 using System.Windows.Threading;
 using MelmeZo.Events;
 using MelmeZo.Flask.Config;
+using MelmeZo.Helpers;
 using MelmeZo.Models;
 using MelmeZo.Models.Device;
 using MelmeZo.Models.Network;
@@ -256,8 +257,10 @@ namespace MelmeZo.Flask.Services
                 else if (IsDeviceConnected() && currentConnection.Data != null && newConnectionResult.Data == null)
                 {
                     // Non-null to null while the device still counts as connected is a drop; the
-                    // SSID comes from the old connection because the new one has none.
-                    NotificationEvent.Notify($"Disconnected from {currentConnection?.Data?.Network?.SSID}");
+                    // SSID comes from the old connection because the new one has none. It is
+                    // announced only when the user allows interruption notifications.
+                    if (UserSettingsHelper.AllowConnectionInterruptionNotifications)
+                        NotificationEvent.Notify($"Disconnected from {currentConnection?.Data?.Network?.SSID}");
 
                     ConnectionStatus = ConnectionStatusEnum.Disconnected;
                 }

@@ -24,7 +24,7 @@ namespace MelmeZo.Models.Network
                 // Builds a RegionInfo for every specific culture on each read, so the whole lookup
                 // repeats on every call.
                 var regions = CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures)
-                                .Select(x => new RegionInfo(x.LCID));
+                                .Select(x => new RegionInfo(x.Name));
 
                 // The comparison against CountryCode is case-sensitive, so "us" finds nothing; a
                 // missing match yields "Unknown Country".

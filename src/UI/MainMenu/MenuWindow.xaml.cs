@@ -50,9 +50,8 @@ namespace MelmeZo.UI.MainMenu
         private readonly IDeviceContextService deviceContextService;
 
         /// <summary>
-        /// Configure only sets the buttons and the title fields here. UpdateMenu is called only
-        /// from OnStateChanged, so the item list stays empty until the first state change of one of
-        /// the listed kinds.
+        /// UpdateMenu builds the list at once, so a menu created after an earlier one was closed
+        /// shows the current state; OnStateChanged rebuilds it afterwards.
         /// </summary>
         public MenuWindow(IDeviceContextService deviceContextService)
         {
@@ -65,7 +64,7 @@ namespace MelmeZo.UI.MainMenu
             Watcher.Watch(this, Wpf.Ui.Controls.Window.WindowBackdropType.Mica, true);
 
             // Set Content
-            Configure();
+            UpdateMenu();
 
             // Event Subscription
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
@@ -621,8 +620,8 @@ namespace MelmeZo.UI.MainMenu
         /// <summary>
         /// A hidden network is not in the scan results, so a Network is built here from the
         /// dialog's values with an empty access point list. The password is converted from its
-        /// SecureString to a plain string for the connect event, and the dialog's save choice is
-        /// passed along with it.
+        /// SecureString to a plain string for the hidden-connect event (an open network sends
+        /// none), and the dialog's save choice is passed along with it.
         /// </summary>
         private void HiddenNetwork_Click()
         {
@@ -636,7 +635,8 @@ namespace MelmeZo.UI.MainMenu
                     VisibleAPs = new List<AccessPoint>(),
                     SecurityType = dialog.Security
                 };
-                deviceContextService.NetworkEvent.CreateEvent(NetworkAction.Connect, net, SecurityHelpers.SecureStringToString(dialog.Password), dialog.SaveNetwork);
+                deviceContextService.NetworkEvent.CreateEvent(NetworkAction.ConnectHidden, net,
+                    dialog.Security == SecurityMode.Open ? null : SecurityHelpers.SecureStringToString(dialog.Password), dialog.SaveNetwork);
             }
         }
 

@@ -35,6 +35,7 @@ namespace MelmeZo.UI.NetworkConnection
         {
             if (network.Connected)
             {
+                HideMenu();
                 deviceContextService.NetworkEvent.CreateEvent(NetworkAction.Disconnect, network);
             }
             else if (network.SecurityType == SecurityMode.Secure && !network.Known)
@@ -44,6 +45,7 @@ namespace MelmeZo.UI.NetworkConnection
             }
             else
             {
+                HideMenu();
                 deviceContextService.NetworkEvent.CreateEvent(NetworkAction.Connect, network, null, true);
             }
         }
@@ -51,7 +53,14 @@ namespace MelmeZo.UI.NetworkConnection
         private void ConnectButton_Click(object sender, RoutedEventArgs e)
         {
             PasswordPanel.Visibility = Visibility.Collapsed;
+            HideMenu();
             deviceContextService.NetworkEvent.CreateEvent(NetworkAction.Connect, network, PasswordBox.Password, RememberCheckBox.IsChecked == true);
         }
+
+        /// <summary>
+        /// The menu is hidden before a connect or disconnect is raised, so it no longer counts as
+        /// open and the outcome's notification is shown.
+        /// </summary>
+        private void HideMenu() => Window.GetWindow(this)?.Hide();
     }
 }
