@@ -6,18 +6,12 @@ namespace CredentialManagement
 {
     public enum CredentialType : uint
     {
-        None = 0,
-        Generic = 1,
-        DomainPassword = 2,
-        DomainCertificate = 3,
-        DomainVisiblePassword = 4
+        Generic = 1
     }
 
     public enum PersistanceType : uint
     {
-        Session = 1,
-        LocalComputer = 2,
-        Enterprise = 3
+        LocalComputer = 2
     }
 
     public class Credential : IDisposable
@@ -53,13 +47,7 @@ namespace CredentialManagement
 
         public bool Save()
         {
-            var persistence = PersistanceType switch
-            {
-                PersistanceType.Session => CredentialPersistence.Session,
-                PersistanceType.Enterprise => CredentialPersistence.Enterprise,
-                _ => CredentialPersistence.LocalMachine
-            };
-            CredentialManager.WriteCredential(Target, Username, Password, persistence, Meziantou.Framework.Win32.CredentialType.Generic);
+            CredentialManager.WriteCredential(Target, Username, Password, CredentialPersistence.LocalMachine, Meziantou.Framework.Win32.CredentialType.Generic);
             return true;
         }
 

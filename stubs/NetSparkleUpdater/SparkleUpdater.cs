@@ -1,7 +1,10 @@
 // Stand-in for NetSparkleUpdater (not served here): a plain update service. It reads the appcast
 // (Sparkle RSS) over HTTP, compares the newest item's version with the installed one, downloads
-// the enclosure and starts it. There is NO signature check: Ed25519Checker only keeps its
-// arguments. Events are raised on the thread that created the updater (the UI thread).
+// the enclosure, verifies the download against the enclosure's sparkle:edSignature with the
+// Ed25519 public key given to Ed25519Checker (BouncyCastle), and starts it. The appcast itself is
+// not verified (OnlyVerifySoftwareDownloads). A download that fails, is cancelled or is not
+// correctly signed is deleted and never started. Events are raised on the thread that created the
+// updater (the UI thread).
 using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
@@ -10,6 +13,8 @@ using System.Xml.Linq;
 using NetSparkleUpdater.Enums;
 using NetSparkleUpdater.Events;
 using NetSparkleUpdater.SignatureVerifiers;
+using Org.BouncyCastle.Crypto.Parameters;
+using Org.BouncyCastle.Crypto.Signers;
 
 namespace NetSparkleUpdater
 {
@@ -21,6 +26,7 @@ namespace NetSparkleUpdater
     {
         public string Version { get; set; } = string.Empty;
         public string DownloadLink { get; set; } = string.Empty;
+        public string DownloadSignature { get; set; } = string.Empty;
     }
 
     public class UpdateInfo
@@ -32,12 +38,14 @@ namespace NetSparkleUpdater
     {
         private static readonly XNamespace SparkleXml = "http://www.andymatuschak.org/xml-namespaces/sparkle";
         private readonly string appcastUrl;
+        private readonly Ed25519Checker signatureVerifier;
         private readonly SynchronizationContext? context = SynchronizationContext.Current;
         private readonly System.Net.Http.HttpClient http = new();
         private readonly Dictionary<string, string> downloads = new();
         private CancellationTokenSource? download;
         private AppCastItem? downloading;
-        private string? reportedVersion;
+        private readonly object checkLock = new();
+        private Task<UpdateInfo>? check;
 
         public bool RelaunchAfterUpdate { get; set; }
         public string CustomInstallerArguments { get; set; } = string.Empty;
@@ -50,6 +58,7 @@ namespace NetSparkleUpdater
         public SparkleUpdater(string appcastUrl, Ed25519Checker signatureVerifier)
         {
             this.appcastUrl = appcastUrl;
+            this.signatureVerifier = signatureVerifier;
         }
 
         private string InstalledVersion =>
@@ -72,10 +81,19 @@ namespace NetSparkleUpdater
         }
 
         /// <summary>
-        /// Reads the appcast; a newer version than the installed one raises UpdateDetected, once
-        /// per version in a run.
+        /// Reads the appcast; a newer version than the installed one raises UpdateDetected. A call
+        /// made while a check is running shares that check and its one event.
         /// </summary>
-        public async Task<UpdateInfo> CheckForUpdatesAtUserRequest()
+        public Task<UpdateInfo> CheckForUpdatesAtUserRequest()
+        {
+            lock (checkLock)
+            {
+                if (check == null || check.IsCompleted) check = Check();
+                return check;
+            }
+        }
+
+        private async Task<UpdateInfo> Check()
         {
             AppCastItem? latest;
             try
@@ -87,7 +105,8 @@ namespace NetSparkleUpdater
                     return new AppCastItem
                     {
                         Version = (string?)enclosure?.Attribute(SparkleXml + "version") ?? (string?)item.Element(SparkleXml + "version") ?? "0",
-                        DownloadLink = (string?)enclosure?.Attribute("url") ?? string.Empty
+                        DownloadLink = (string?)enclosure?.Attribute("url") ?? string.Empty,
+                        DownloadSignature = (string?)enclosure?.Attribute(SparkleXml + "edSignature") ?? string.Empty
                     };
                 }).MaxBy(item => Version.TryParse(item.Version, out var v) ? v : new Version());
             }
@@ -101,12 +120,8 @@ namespace NetSparkleUpdater
                 return new UpdateInfo { Status = UpdateStatus.UpdateNotAvailable };
             }
 
-            if (latest.Version != reportedVersion)
-            {
-                reportedVersion = latest.Version;
-                var args = new UpdateDetectedEventArgs(latest, new ApplicationConfig { InstalledVersion = InstalledVersion });
-                Raise(() => UpdateDetected?.Invoke(this, args));
-            }
+            var args = new UpdateDetectedEventArgs(latest, new ApplicationConfig { InstalledVersion = InstalledVersion });
+            Raise(() => UpdateDetected?.Invoke(this, args));
             return new UpdateInfo { Status = UpdateStatus.UpdateAvailable };
         }
 
@@ -123,11 +138,14 @@ namespace NetSparkleUpdater
                 {
                     await source.CopyToAsync(target, download.Token);
                 }
+                if (!signatureVerifier.Verify(item.DownloadSignature, await File.ReadAllBytesAsync(path)))
+                    throw new InvalidDataException("The update's signature is missing or wrong.");
                 downloading = null;
                 Raise(() => DownloadFinished?.Invoke(item, path));
             }
-            catch (OperationCanceledException)
+            catch (Exception)
             {
+                // Cancelled, failed or not correctly signed: the file is removed and not started.
                 downloading = null;
                 File.Delete(path);
             }
@@ -171,15 +189,11 @@ namespace NetSparkleUpdater.Enums
     {
         UpdateAvailable,
         UpdateNotAvailable,
-        UserSkipped,
         CouldNotDetermine
     }
 
     public enum SecurityMode
     {
-        Unsafe = 1,
-        UseIfPossible = 2,
-        Strict = 3,
         OnlyVerifySoftwareDownloads = 4
     }
 }
@@ -207,12 +221,36 @@ namespace NetSparkleUpdater.Events
 namespace NetSparkleUpdater.SignatureVerifiers
 {
     /// <summary>
-    /// Keeps its arguments only: the stand-in checks no signature.
+    /// Checks downloads against an Ed25519 public key (base64); the mode is always
+    /// OnlyVerifySoftwareDownloads here, so only downloads are checked.
     /// </summary>
     public class Ed25519Checker
     {
+        private readonly Ed25519PublicKeyParameters publicKey;
+
         public Ed25519Checker(SecurityMode mode, string publicKey)
         {
+            this.publicKey = new Ed25519PublicKeyParameters(Convert.FromBase64String(publicKey));
+        }
+
+        /// <summary>
+        /// True only when the base64 signature is an Ed25519 signature of data by the public key.
+        /// </summary>
+        internal bool Verify(string signature, byte[] data)
+        {
+            byte[] signatureBytes;
+            try
+            {
+                signatureBytes = Convert.FromBase64String(signature);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            var signer = new Ed25519Signer();
+            signer.Init(false, publicKey);
+            signer.BlockUpdate(data, 0, data.Length);
+            return signer.VerifySignature(signatureBytes);
         }
     }
 }

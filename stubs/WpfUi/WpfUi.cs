@@ -30,7 +30,7 @@ namespace Wpf.Ui.Common
 
 namespace Wpf.Ui.Appearance
 {
-    public enum BackgroundType { Unknown, None, Auto, Mica, Acrylic, Tabbed }
+    public enum BackgroundType { Mica }
 
     public static class Watcher
     {
@@ -70,7 +70,7 @@ namespace Wpf.Ui.Markup
 
 namespace Wpf.Ui.Controls.Window
 {
-    public enum WindowBackdropType { None, Auto, Mica, Acrylic, Tabbed }
+    public enum WindowBackdropType { Mica }
 
     public class FluentWindow : System.Windows.Window { }
 }
@@ -111,12 +111,12 @@ namespace Wpf.Ui.Controls.IconElements
 
 namespace Wpf.Ui.Controls
 {
-    public enum ControlAppearance { Primary, Secondary, Info, Dark, Light, Danger, Success, Caution, Transparent }
+    public enum ControlAppearance { Secondary }
 
     public class Button : System.Windows.Controls.Button
     {
         public static readonly DependencyProperty AppearanceProperty = DependencyProperty.Register(nameof(Appearance),
-            typeof(ControlAppearance), typeof(Button), new PropertyMetadata(ControlAppearance.Primary));
+            typeof(ControlAppearance), typeof(Button));
 
         public ControlAppearance Appearance
         {
@@ -181,7 +181,16 @@ namespace Wpf.Ui.Controls
         public object? Icon { get => GetValue(IconProperty); set => SetValue(IconProperty, value); }
     }
 
-    public class LoadingScreen : ContentControl { }
+    /// <summary>
+    /// Shown while the menu waits for its first scan: an indeterminate progress bar.
+    /// </summary>
+    public class LoadingScreen : ContentControl
+    {
+        public LoadingScreen()
+        {
+            Content = new ProgressBar { IsIndeterminate = true, Height = 4, Margin = new Thickness(24), VerticalAlignment = VerticalAlignment.Center };
+        }
+    }
 
     public class ProgressRing : ProgressBar { }
 

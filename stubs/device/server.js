@@ -39,6 +39,12 @@ function currentConnection() {
   };
 }
 
+// A device's scan takes a moment: the scan after a connection change is pushed a little after the
+// HTTP answer has gone out, so the program already holds the new connection when it maps it.
+function pushScanSoon() {
+  setTimeout(() => io.emit('scan_result', { visible_aps: visibleAps() }), 1000);
+}
+
 function send(res, status, body) {
   if (body === undefined) {
     res.writeHead(status);
@@ -105,13 +111,14 @@ const routes = {
     };
     io.emit('current_connection', currentConnection());
     io.emit('alert', { code: 7, data: {}, timestamp: new Date().toISOString() });
-    io.emit('scan_result', { visible_aps: visibleAps() });
+    pushScanSoon();
     return [200, currentConnection()];
   },
   'DELETE /api/connection': () => {
     if (!state.connection) return [409, { detail: 'already disconnected' }];
     state.connection = null;
     io.emit('current_connection', currentConnection());
+    pushScanSoon();
     return [204];
   },
   'GET /api/connection/scan': () => [200, visibleAps()],
