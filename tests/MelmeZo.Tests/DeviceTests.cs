@@ -2,13 +2,15 @@ using DRARIDEXFlaskClient.API;
 using MelmeZo.Flask.Config;
 using MelmeZo.Flask.Errors;
 using MelmeZo.Flask.Services;
+using MelmeZo.Flask.Services.Interfaces;
 using MelmeZo.Models.Network;
+using System.Windows.Threading;
 
 namespace MelmeZo.Tests;
 
 /// <summary>
-/// The jobs that run here, through the program's own API client, models and services, against the
-/// device stand-in.
+/// The jobs that run here, through the program's own services (network jobs through the context
+/// and network service the start builds), against the device stand-in.
 /// </summary>
 [Collection("device")]
 public class DeviceTests
@@ -17,6 +19,23 @@ public class DeviceTests
 
     private static async Task<SavedNetwork> Save(Client client, string ssid, string? password) =>
         await client.NetworksPUTAsync(new NewNetwork { Ssid = ssid, Password = password, Priority = 0 });
+
+    /// <summary>
+    /// The context and network service as the start builds them; the computer's own Wi-Fi is left
+    /// alone here. The notes are the notifications the services send.
+    /// </summary>
+    private static (DeviceContextService, NetworkManagerService, List<string>) Services()
+    {
+        var context = new DeviceContextService(new Dispatcher());
+        var notes = new List<string>();
+        context.NotificationEvent.NotificationHandler += (_, args) => notes.Add(args.Message);
+        return (context, new NetworkManagerService(context, new NoSystemWifi()), notes);
+    }
+
+    private sealed class NoSystemWifi : ISystemWifiService
+    {
+        public Task DisableSystemWifi() => Task.CompletedTask;
+    }
 
     private static async Task<DraridexAPIError> Failure(DraridexAPIAction action, Func<Task> call) =>
         APIErrorHelper.GetDraridexAPIError(action, await Assert.ThrowsAnyAsync<Exception>(call));
@@ -34,87 +53,102 @@ public class DeviceTests
     }
 
     [Fact]
-    public async Task ScanGroupsAccessPointsBySsidAndMarksKnownNetworks()
+    public async Task ListsScannedNetworksBySsidAndMarksTheSavedOneKnown()
     {
-        var client = NewClient();
-        var office = await Save(client, "Office", "office-password");
-        var known = Network.Map((await client.NetworksAllAsync()).ToList())!;
+        var (context, service, _) = Services();
+        var office = await Save(NewClient(), "Office", "office-password");
 
-        var networks = Network.Map(AccessPoint.Map((await client.ScanAsync()).ToList()), known, null);
+        await service.GetKnownNetworks();
+        await service.ScanForNetworks();
 
-        var home = networks.Single(n => n.SSID == "Home");
+        var home = context.Networks.Single(n => n.SSID == "Home");
         Assert.Equal(2, home.VisibleAPs.Count);
         Assert.Equal(85, home.SignalStrength.Value);
-        Assert.Equal(SecurityMode.Secure, home.SecurityType);
         Assert.False(home.Known);
-        Assert.Equal(-1, home.ID);
-        Assert.Equal(SecurityMode.Open, networks.Single(n => n.SSID == "Cafe").SecurityType);
-        var saved = networks.Single(n => n.SSID == "Office");
+        Assert.Equal(SecurityMode.Open, context.Networks.Single(n => n.SSID == "Cafe").SecurityType);
+        var saved = context.Networks.Single(n => n.SSID == "Office");
         Assert.True(saved.Known);
         Assert.Equal(office.Network_id, saved.ID);
-        await client.NetworksDELETEAsync(office.Network_id);
+        Assert.False(context.NetworkScanInProgress);
+        await service.ForgetKnownNetwork(office.Network_id);
     }
 
     [Fact]
-    public async Task AddsListsAndForgetsASavedNetwork()
+    public async Task ConnectsToANewNetworkFromTheScanAndSavesIt()
     {
-        var client = NewClient();
-        var added = await Save(client, "Cafe", null);
-        Assert.Contains(await client.NetworksAllAsync(), n => n.Network_id == added.Network_id && n.Ssid == "Cafe");
+        var (context, service, notes) = Services();
+        await service.ScanForNetworks();
+        var home = context.Networks.Single(n => n.SSID == "Home");
 
-        await client.NetworksDELETEAsync(added.Network_id);
+        Assert.True(await service.ConnectToNetwork(home, "home-password", true, false));
 
-        Assert.DoesNotContain(await client.NetworksAllAsync(), n => n.Network_id == added.Network_id);
-        var again = await Failure(DraridexAPIAction.deleteSavedNetwork, () => client.NetworksDELETEAsync(added.Network_id));
-        Assert.Same(DraridexAPIError.deleteSavedNetworkNotFound, again);
-    }
-
-    [Fact]
-    public async Task ConnectsToASavedNetworkAndMapsTheConnection()
-    {
-        var client = NewClient();
-        var home = await Save(client, "Home", "home-password");
-
-        var connection = Connection.Map(await client.ConnectionPUTAsync(new PutConnection { Network_id = home.Network_id }))!;
-
+        var connection = context.CurrentConnection.Data!;
         Assert.Equal("Home", connection.ConnectionName);
         Assert.True(connection.Network!.Connected);
-        Assert.Equal(home.Network_id, connection.Network.ID);
-        Assert.Equal(SignalStrengthEnum.Excellent, connection.Network.SignalStrength.StrengthEnum);
-        Assert.True(connection.InternetAccess);
-        Assert.Equal("192.168.1.1", connection.WirelessNetworkAddresses.Gateway_ip);
-        await client.ConnectionDELETEAsync();
-        await client.NetworksDELETEAsync(home.Network_id);
+        Assert.Equal(home.ID, connection.Network.ID);
+        Assert.Equal(ConnectionStatusEnum.Connected, context.ConnectionStatus);
+        Assert.Contains(await service.GetKnownNetworks(), n => n.SSID == "Home" && n.ID == home.ID);
+        Assert.Empty(notes);
+        await service.DisconnectFromNetwork();
+        await service.ForgetKnownNetwork(home.ID);
     }
 
     [Fact]
-    public async Task AWrongNetworkPasswordIsReportedAsIncorrect()
+    public async Task AWrongPasswordIsReportedAndTheNewNetworkIsForgottenAgain()
     {
-        var client = NewClient();
-        var home = await Save(client, "Home", "not-the-password");
+        var (context, service, notes) = Services();
+        await service.ScanForNetworks();
+        var home = context.Networks.Single(n => n.SSID == "Home");
 
-        var error = await Failure(DraridexAPIAction.initiateConnection,
-            () => client.ConnectionPUTAsync(new PutConnection { Network_id = home.Network_id }));
+        Assert.False(await service.ConnectToNetwork(home, "not-the-password", true, false));
 
-        Assert.Same(DraridexAPIError.initiateConnectionIncorrectPassword, error);
-        await client.NetworksDELETEAsync(home.Network_id);
+        Assert.Contains("The password is incorrect.", Assert.Single(notes));
+        Assert.Equal(ConnectionStatusEnum.Disconnected, context.ConnectionStatus);
+        Assert.DoesNotContain(await service.GetKnownNetworks(), n => n.SSID == "Home");
     }
 
     [Fact]
-    public async Task DisconnectsAndReportsAnAlreadyDisconnectedDeviceAsIgnorable()
+    public async Task ConnectsToAnOpenHiddenNetworkWithoutAPassword()
     {
-        var client = NewClient();
-        var cafe = await Save(client, "Cafe", null);
-        await client.ConnectionPUTAsync(new PutConnection { Network_id = cafe.Network_id });
+        var (context, service, notes) = Services();
+        var hidden = new Network { SSID = "Hidden", VisibleAPs = new(), SecurityType = SecurityMode.Open };
 
-        await client.ConnectionDELETEAsync();
+        Assert.True(await service.ConnectToHiddenNetwork(hidden, null, true));
 
-        var current = await Failure(DraridexAPIAction.getConnection, () => client.ConnectionGETAsync());
-        var again = await Failure(DraridexAPIAction.endConnection, () => client.ConnectionDELETEAsync());
-        Assert.True(current.Ignorable);
-        Assert.Same(DraridexAPIError.endConnectionAlreadyDisconnected, again);
-        Assert.True(again.Ignorable);
-        await client.NetworksDELETEAsync(cafe.Network_id);
+        Assert.Equal("Hidden", context.CurrentConnection.Data!.ConnectionName);
+        Assert.Empty(notes);
+        await service.DisconnectFromNetwork();
+        await service.ForgetKnownNetwork(hidden.ID);
+    }
+
+    [Fact]
+    public async Task DisconnectsAndTakesASecondDisconnectSilently()
+    {
+        var (context, service, notes) = Services();
+        await service.ScanForNetworks();
+        var cafe = context.Networks.Single(n => n.SSID == "Cafe");
+        await service.ConnectToNetwork(cafe, null, true, false);
+
+        Assert.True(await service.DisconnectFromNetwork());
+        Assert.False(await service.DisconnectFromNetwork());
+
+        Assert.Empty(notes);
+        await service.ForgetKnownNetwork(cafe.ID);
+    }
+
+    [Fact]
+    public async Task ForgetsASavedNetwork()
+    {
+        var (context, service, notes) = Services();
+        var cafe = await Save(NewClient(), "Cafe", null);
+        await service.GetKnownNetworks();
+
+        Assert.True(await service.ForgetKnownNetwork(cafe.Network_id));
+        await service.GetKnownNetworks();
+
+        Assert.DoesNotContain(context.KnownNetworks.Data!, n => n.ID == cafe.Network_id);
+        Assert.False(await service.ForgetKnownNetwork(cafe.Network_id));
+        Assert.Equal("The network requested to be forgotten does not exist", Assert.Single(notes));
     }
 
     [Fact]

@@ -7,7 +7,8 @@ using MelmeZo.Models.Network;
 namespace MelmeZo.Tests;
 
 /// <summary>
-/// The rules the jobs rest on: error lookup, signal bands, network mapping and input checks.
+/// The rules the jobs rest on: error lookup, signal bands, network mapping, country names and input
+/// checks.
 /// </summary>
 public class RulesTests
 {
@@ -90,6 +91,14 @@ public class RulesTests
         Assert.Equal("Ethernet", Connection.Map(wired)!.ConnectionName);
         Assert.Null(Connection.Map(wired)!.Network);
         Assert.Null(Connection.Map(new CurrentConnection()));
+    }
+
+    [Theory]
+    [InlineData("RU", "Russia")]
+    [InlineData("XY", "Unknown Country")]
+    public void ABlockedAddressNamesItsCountry(string code, string country)
+    {
+        Assert.Equal(country, new BlockedIP { CountryCode = code }.CountryName);
     }
 
     [Theory]
