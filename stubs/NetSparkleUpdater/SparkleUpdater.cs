@@ -65,17 +65,19 @@ namespace NetSparkleUpdater
             (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version?.ToString() ?? "0.0.0.0";
 
         /// <summary>
-        /// Checks once a day in the background, the first time at once when doInitialCheck is set.
+        /// Checks once a day in the background, the first time at once when doInitialCheck is set;
+        /// that first check is under way when this returns, so a check asked for right after shares it.
         /// </summary>
         public void StartLoop(bool doInitialCheck)
         {
+            Task first = doInitialCheck ? CheckForUpdatesAtUserRequest() : Task.Delay(TimeSpan.FromDays(1));
             _ = Task.Run(async () =>
             {
-                if (!doInitialCheck) await Task.Delay(TimeSpan.FromDays(1));
+                await first;
                 while (true)
                 {
-                    await CheckForUpdatesAtUserRequest();
                     await Task.Delay(TimeSpan.FromDays(1));
+                    await CheckForUpdatesAtUserRequest();
                 }
             });
         }
