@@ -1,6 +1,7 @@
 using MelmeZo.Events.Actions;
 using MelmeZo.Events;
 using MelmeZo.Events.EventArgs;
+using MelmeZo.Helpers;
 using MelmeZo.Models.Device;
 using MelmeZo.Services;
 using System.Windows;
@@ -30,6 +31,7 @@ public partial class LicensePreferencePage : Page
 
         var stateChange = this.deviceContextService.StateChangeEvent;
         stateChange.StateChangeHandler += OnStateChanged;
+        this.FollowStateChangesWhileLoaded(stateChange, OnStateChanged);
 
         // Asks for a license check; the result arrives later through OnStateChanged with
         // StateUpdate.License.
@@ -43,8 +45,8 @@ public partial class LicensePreferencePage : Page
         this.UpdateLicenseControls();
     }
     /// <summary>
-    /// The finalizer unsubscribes, so the handler stays attached until the page is collected and
-    /// may run on a page that is no longer shown.
+    /// The handler is already off while the page is unloaded, so it does not run on a page that is
+    /// no longer shown, and the page can be collected.
     /// </summary>
     ~LicensePreferencePage()
     {

@@ -27,13 +27,14 @@ public partial class ManageDevicePreferencePage : Page
 
         var stateChange = this.deviceContextService.StateChangeEvent;
         stateChange.StateChangeHandler += OnStateChanged;
+        this.FollowStateChangesWhileLoaded(stateChange, OnStateChanged);
 
         SetAuthenticated(this.deviceContextService.IsAuthenticated());
     }
 
     /// <summary>
-    /// Unsubscribes only when the page is finalized, so the handler can fire after the page is
-    /// closed.
+    /// The handler is already off while the page is unloaded, so the page can be collected and
+    /// finalized.
     /// </summary>
     ~ManageDevicePreferencePage()
     {
@@ -43,8 +44,8 @@ public partial class ManageDevicePreferencePage : Page
 
 
     /// <summary>
-    /// Only hides options; a later call with true does not show the reboot and automatic reset
-    /// cards again, nor collapse the manual reset card.
+    /// Hides the reboot and automatic reset cards while not authenticated and shows them again
+    /// once authenticated; the manual reset card is left as the user has it.
     /// </summary>
     public void SetAuthenticated(bool authenticated)
     {
@@ -54,6 +55,11 @@ public partial class ManageDevicePreferencePage : Page
             this.ManualResetCard.IsExpanded = true;
             this.RebootCard.Visibility = Visibility.Collapsed;
             this.AutomaticResetCard.Visibility = Visibility.Collapsed;
+        }
+        else
+        {
+            this.RebootCard.Visibility = Visibility.Visible;
+            this.AutomaticResetCard.Visibility = Visibility.Visible;
         }
 
     }

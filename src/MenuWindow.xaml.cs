@@ -53,9 +53,10 @@ namespace MelmeZo
 
             Configure();
 
-            // The handler is never removed here, so the service keeps this window reachable for as
-            // long as the service lives.
+            // The handler is removed when the window closes, so a closed window is not kept
+            // reachable by the service.
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            Closed += (sender, e) => deviceContextService.StateChangeEvent.StateChangeHandler -= OnStateChanged;
         }
 
         private void InitializeUi()

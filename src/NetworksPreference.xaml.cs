@@ -25,12 +25,13 @@ namespace MelmeZo
             InitializeComponent();
             deviceContextService = (IDeviceContextService)this.DataContext;
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            this.FollowStateChangesWhileLoaded(deviceContextService.StateChangeEvent, OnStateChanged);
             UpdateNetworkList();
         }
 
         /// <summary>
-        /// Unsubscribes only when the finalizer runs, but the service's handler keeps this page
-        /// reachable, so the finalizer cannot run while that subscription exists.
+        /// The handler is already off while the page is unloaded, so the page can be collected and
+        /// finalized.
         /// </summary>
         ~NetworksPreferencePage()
         {

@@ -1,6 +1,7 @@
 using MelmeZo.Events.Actions;
 using MelmeZo.Events;
 using MelmeZo.Events.EventArgs;
+using MelmeZo.Helpers;
 using MelmeZo.Services;
 using System.Windows;
 using System.Windows.Controls;
@@ -38,13 +39,14 @@ namespace MelmeZo
             // otherwise this cast fails or yields null and the next line throws.
             deviceContextService = (IDeviceContextService)DataContext;
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            this.FollowStateChangesWhileLoaded(deviceContextService.StateChangeEvent, OnStateChanged);
             // Puts the page into its idle state before the first upload is started.
             SetStatus(LogUploadStatus.NotStarted, null);
             }
 
         /// <summary>
-        /// The finalizer unsubscribes, but it cannot run while the service's event still holds this
-        /// handler.
+        /// The handler is already off while the page is unloaded, so the page can be collected and
+        /// finalized.
         /// </summary>
         ~SupportPreferencePage()
             {

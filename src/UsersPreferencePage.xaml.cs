@@ -29,6 +29,7 @@ namespace MelmeZo
             // constructor fails.
             deviceContextService = (IDeviceContextService)DataContext;
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            this.FollowStateChangesWhileLoaded(deviceContextService.StateChangeEvent, OnStateChanged);
             // Asks for the list as soon as the page opens; the result arrives through
             // OnStateChanged.
             deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.ListUsers);

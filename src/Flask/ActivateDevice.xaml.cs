@@ -34,6 +34,7 @@ namespace MelmeZo.Flask
         /// both TextChanged handlers branch on it.
         /// </summary>
         private bool emailSent = false;
+        private const string DeviceNameHint = "Your device name must be at least 5 characters long and not include special characters.";
         /// <summary>
         /// Address the token was last sent to; used as the user name on activation and put back
         /// into the box when returning to the email step.
@@ -56,6 +57,7 @@ namespace MelmeZo.Flask
 
             Wpf.Ui.Interop.UnsafeNativeMethods.RemoveWindowTitlebar(this);
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            Closed += (sender, e) => deviceContextService.StateChangeEvent.StateChangeHandler -= OnStateChanged;
         }
 
         private void InitializeUi()
@@ -86,12 +88,15 @@ namespace MelmeZo.Flask
                 catch (DraridexAPIError err)
                 {
                     // Service errors show their own message; any other failure falls to the
-                    // generic message below, and ShowError re-runs the email check so the button
-                    // reflects the input again.
+                    // generic message below. The controls are enabled again so the address can be
+                    // corrected, and ShowError re-runs the email check so the button reflects the
+                    // input again.
+                    EnableDisableButtons(true);
                     ShowError(err.Message);
                 }
                 catch
                 {
+                    EnableDisableButtons(true);
                     ShowError("There was an error sending a token to your email. Please try again later.");
                 }
             } 
@@ -204,7 +209,7 @@ namespace MelmeZo.Flask
         {
             // The token must be exactly 12 characters, so 11 or 13 keeps the button disabled. The
             // device name rule only applies while DeviceName is enabled, so it is skipped while
-            // the controls are disabled during a request.
+            // the controls are disabled during a request; its hint shows while the name fails it.
             if (Email.Text.Length != 12)
             {
                 LoginButton.IsEnabled = false;
@@ -213,10 +218,15 @@ namespace MelmeZo.Flask
             else if (DeviceName.IsEnabled && !StringHelpers.IsValidDeviceName(DeviceName.Text))
             {
                 LoginButton.IsEnabled = false;
-                ErrorLabel.Text = "Your device name must be at least 5 characters long and not include special characters.";
+                ErrorLabel.Visibility = Visibility.Visible;
+                ErrorLabel.Text = DeviceNameHint;
             }
             else
             {
+                if (ErrorLabel.Text == DeviceNameHint)
+                {
+                    HideError();
+                }
                 LoginButton.IsEnabled = true;
                 LoginButton.ToolTip = "Click to begin activation.";
             }

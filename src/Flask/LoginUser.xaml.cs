@@ -53,6 +53,7 @@ namespace MelmeZo.Flask
             AdjustWindowPosition();
 
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            Closed += (sender, e) => deviceContextService.StateChangeEvent.StateChangeHandler -= OnStateChanged;
             Wpf.Ui.Interop.UnsafeNativeMethods.RemoveWindowTitlebar(this);
         }
 
@@ -95,14 +96,13 @@ namespace MelmeZo.Flask
                 }
                 catch(DraridexAPIError err)
                 {
-                    // Errors go straight into ErrorLabel's text; the label is visible because
-                    // SwitchToSendEmail left it visible with empty text.
-                    ErrorLabel.Text = err.Message;
+                    // ShowError makes the label visible again, since clearing the box collapses it.
+                    ShowError(err.Message);
                     EnableDisableButtons(true);
                 }
                 catch
                 {
-                    ErrorLabel.Text = "There was an error sending a token to your email. Please try again later.";
+                    ShowError("There was an error sending a token to your email. Please try again later.");
                     EnableDisableButtons(true);
                 }
             } else
@@ -111,7 +111,7 @@ namespace MelmeZo.Flask
                 // cursor is reset right after the event is raised.
                 deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.RegisterUser, new User()
                 {
-                    UserName = Email.Text,
+                    UserName = emailUsed,
                     AuthToken = tokenId?.Token_id.ToString() ?? string.Empty,
                     DeviceName = Environment.MachineName
                 },
@@ -204,12 +204,12 @@ namespace MelmeZo.Flask
         {
             if (sender == Email)
             {
-                // Clearing the box only hides errors; the button keeps whatever state the previous
-                // check left.
+                // Clearing the box hides any error before the step's check runs.
                 if (Email.Text.Length == 0)
                 {
                     HideError();
-                } else if (!emailSent)
+                }
+                if (!emailSent)
                 {
                     CheckEmailFieldValidity();
                     return;

@@ -8,7 +8,7 @@ namespace MelmeZo.Helpers;
 
 public class CMDHelper {
     public static string RunCmdCommand(string command) {
-        var process = new Process {
+        using var process = new Process {
             StartInfo = new() {
                 FileName = "cmd.exe",
                 Arguments = "/C " + command,

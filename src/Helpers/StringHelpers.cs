@@ -85,6 +85,6 @@ public static class StringHelpers {
     }
 
     public static string GetApplicationVersion() {
-        return Assembly.GetExecutingAssembly().GetName().Version!.ToString().Substring(0, 7);
+        return Assembly.GetExecutingAssembly().GetName().Version!.ToString();
     }
 }

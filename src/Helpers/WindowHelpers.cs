@@ -1,14 +1,17 @@
 /*
  * Finds open windows of a given type, optionally matched by Name, and computes centre points from
  * window bounds and the desktop work area. Centring moves a window so its middle sits at half the
- * work area's width and height. It also closes every open window and reads the system's display
- * name through a management query. Window lookups read Application.Current, so they need a running
+ * work area's width and height. It also closes every open window, keeps a page's state-change
+ * handler only while the page is loaded, and reads the system's display name through a management
+ * query. Window lookups read Application.Current, so they need a running
  * WPF application.
  */
 using System;
 using System.Linq;
 using System.Management;
 using System.Windows;
+using MelmeZo.Events;
+using MelmeZo.Events.EventArgs;
 
 namespace MelmeZo.Helpers
 {
@@ -83,6 +86,17 @@ namespace MelmeZo.Helpers
             window.Top = y;
         }
 
+        /// <summary>
+        /// Takes the handler off the state-change event while the page is unloaded, so a page the
+        /// user has left stops handling changes and can be collected, and puts it back when the
+        /// page is loaded again.
+        /// </summary>
+        public static void FollowStateChangesWhileLoaded(this FrameworkElement page, StateChangeEvent stateChange, EventHandler<StateChangeArgs> handler)
+        {
+            page.Loaded += (sender, args) => { stateChange.StateChangeHandler -= handler; stateChange.StateChangeHandler += handler; };
+            page.Unloaded += (sender, args) => stateChange.StateChangeHandler -= handler;
+        }
+
         public static void CloseAllWindows()
         {
             foreach (Window window in Application.Current.Windows)
@@ -96,14 +110,16 @@ namespace MelmeZo.Helpers
         {
             string friendlyName = string.Empty;
 
-            ManagementObjectSearcher searcher =
+            using ManagementObjectSearcher searcher =
                 new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem");
+            using ManagementObjectCollection results = searcher.Get();
 
             // Only the first result's Caption is kept; with no results the empty string is
             // returned.
-            foreach (ManagementObject os in searcher.Get())
+            foreach (ManagementObject os in results)
             {
-                friendlyName = os["Caption"].ToString();
+                using (os)
+                    friendlyName = os["Caption"].ToString();
                 break;
             }
             

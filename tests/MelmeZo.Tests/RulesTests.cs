@@ -1,14 +1,18 @@
 using System.Globalization;
+using System.Windows.Threading;
 using DRARIDEXFlaskClient.API;
+using MelmeZo.Events;
 using MelmeZo.Flask.Errors;
+using MelmeZo.Flask.Services;
 using MelmeZo.Helpers;
+using MelmeZo.Models.Device;
 using MelmeZo.Models.Network;
 
 namespace MelmeZo.Tests;
 
 /// <summary>
-/// The rules the jobs rest on: error lookup, signal bands, network mapping, country names and input
-/// checks.
+/// The rules the jobs rest on: error lookup, signal bands, network mapping, country names, state
+/// changes and input checks.
 /// </summary>
 public class RulesTests
 {
@@ -96,9 +100,25 @@ public class RulesTests
     [Theory]
     [InlineData("RU", "Russia")]
     [InlineData("XY", "Unknown Country")]
-    public void ABlockedAddressNamesItsCountry(string code, string country)
+    [InlineData(null, "Unknown Country")]
+    public void ABlockedAddressNamesItsCountry(string? code, string country)
     {
-        Assert.Equal(country, new BlockedIP { CountryCode = code }.CountryName);
+        Assert.Equal(country, new BlockedIP { CountryCode = code! }.CountryName);
+    }
+
+    [Fact]
+    public void EachNewDeviceConfigurationIsReportedOnce()
+    {
+        var context = new DeviceContextService(new Dispatcher());
+        int reports = 0;
+        context.StateChangeEvent.StateChangeHandler += (_, args) => reports += args.Updated == StateUpdate.DeviceConfiguration ? 1 : 0;
+        var configuration = new DeviceConfiguration();
+
+        context.DeviceConfiguration = configuration;
+        context.DeviceConfiguration = configuration;
+        context.DeviceConfiguration = new DeviceConfiguration();
+
+        Assert.Equal(2, reports);
     }
 
     [Theory]

@@ -501,7 +501,7 @@ public class DraridexAPIError : DraridexError {
         getAlertsUnprocessableEntity = new DraridexAPIError(false, false, "A-ALT1002", 422, new() { ["en"] = "There was an error retrieving notifications." });
         getAlertsInternalServerError = new DraridexAPIError(true, false, "A-ALT1003", 500, new() { ["en"] = "There was an error retrieving notifications." });
         getAlertsBadGateway = new DraridexAPIError(true, false, "A-ALT1004", 502, new() { ["en"] = "There was an error retrieving notifications." });
-        getAlertsServiceUnavailable = new DraridexAPIError(true, false, "A-ALT1004", 503, new() { ["en"] = "There was an error retrieving notifications." });
+        getAlertsServiceUnavailable = new DraridexAPIError(true, false, "A-ALT1005", 503, new() { ["en"] = "There was an error retrieving notifications." });
 
         // The inner maps use indexer initializers, which assign, so a status repeated within one
         // action would silently keep the later entry. Listing order does not matter, only the key.

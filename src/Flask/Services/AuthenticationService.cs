@@ -269,8 +269,13 @@ namespace MelmeZo.Flask.Services
                     // so setup runs against the newly licensed device.
                     await Task.Delay(2000);
                     await InitializeDevice();
-                    Log.Information("Device Activation is successful.");
-                    deviceContextService.NotificationEvent.Notify("Your Draridex device has been successfully activated.");
+                    // InitializeDevice reports its own failure and leaves the Error state, so
+                    // success is announced only without it.
+                    if (deviceContextService.DeviceState != DeviceStateEnum.Error)
+                    {
+                        Log.Information("Device Activation is successful.");
+                        deviceContextService.NotificationEvent.Notify("Your Draridex device has been successfully activated.");
+                    }
                 });
                 // Reached only after the awaited task finishes. An exception from the POST or from
                 // setup inside the task is caught below instead.
@@ -307,13 +312,13 @@ namespace MelmeZo.Flask.Services
                     Password = password
                 };
 
-                // Overwrites the single entry under CredentialTarget, so the most recent login
-                // attempt becomes the one used for auto sign-in.
-                SaveCredential(login, password);
-
                 Log.Information("Beginning username/password auth with user: " + session.Id.ToString());
 
                 await Client.SessionPOSTAsync(session);
+
+                // Overwrites the single entry under CredentialTarget once the session is open, so
+                // the most recent successful sign-in becomes the one used for auto sign-in.
+                SaveCredential(login, password);
 
                 Log.Information("Successful username/password auth with user: " + login);
                 // The password is kept in AuthToken on the context user; UserName holds the GUID

@@ -66,12 +66,12 @@ namespace MelmeZo.Flask.Services
         }
 
         /// <summary>
-        /// Raises the event and logs only when oldValue.Equals(newValue) is false, so oldValue must
-        /// not be null. For List&lt;T&gt; this is reference equality: a new list always counts as a
+        /// Raises the event and logs only when Equals(oldValue, newValue) is false; null equals only
+        /// null. For List&lt;T&gt; this is reference equality: a new list always counts as a
         /// change, while the same list assigned again, even after edits, does not.
         /// </summary>
-        private void ChangeState(object oldValue, object newValue, StateUpdate state) {
-            if (!oldValue.Equals(newValue)) {
+        private void ChangeState(object? oldValue, object? newValue, StateUpdate state) {
+            if (!Equals(oldValue, newValue)) {
                 StateChangeEvent.ChangeState(state, null, null);
                 Log.Information($"Changing {state} from {oldValue} to {newValue}");
             }
@@ -214,8 +214,9 @@ namespace MelmeZo.Flask.Services
                 // value must not be null despite the nullable type, because CloudConnected is read
                 // from it before it is stored.
                 Log.Information($"Device configuration set. Connected: " + value.CloudConnected.ToString());
+                DeviceConfiguration? oldConfiguration = deviceConfiguration;
                 deviceConfiguration = value;
-                ChangeState(deviceConfiguration, deviceConfiguration, StateUpdate.DeviceConfiguration);
+                ChangeState(oldConfiguration, deviceConfiguration, StateUpdate.DeviceConfiguration);
             }
         }
 

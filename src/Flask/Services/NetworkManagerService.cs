@@ -303,6 +303,8 @@ public class NetworkManagerService : INetworkManagerService
         }
         catch (Exception e)
         {
+            // A failed scan is over too, so the menu does not wait for it.
+            deviceContextService.NetworkScanInProgress = false;
             Log.Error("Failed to request network scan with error: " + e.ToString());
         }
     }
@@ -335,7 +337,10 @@ public class NetworkManagerService : INetworkManagerService
                 break;
             case NetworkAction.ConnectHidden:
                 if(args.Network is null)
+                {
                         deviceContextService.NotificationEvent.Notify("Tried to connect to unknown network.");
+                        break;
+                }
                 await ConnectToHiddenNetwork(args.Network ?? new Network(), args.Password, args.Remember ?? false);
 
                 break;

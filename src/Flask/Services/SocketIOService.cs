@@ -102,29 +102,30 @@ public class SocketIOService : IWebSocketService
     }
 
     /// <summary>
-    /// Builds a new client in place of the current one; the old client is disposed, and its
-    /// handlers with it.
+    /// Builds a new client in place of the current one; the old client is disposed once it has
+    /// disconnected, and its handlers with it.
     /// </summary>
-    private void RefreshSocket()
+    private async Task RefreshSocket()
     {
-        socketIO.DisconnectAsync();
+        await socketIO.DisconnectAsync();
         socketIO.Dispose();
         InitializeSocket();
     }
 
     /// <summary>
     /// Every call rebuilds the socket before connecting, so each attempt starts from a fresh client
-    /// and timestamp; any failure starts the whole sequence again.
+    /// and timestamp; any failure starts the whole sequence again after a five-second pause.
     /// </summary>
     public async void Connect()
     {
         try
         {
-            RefreshSocket();
+            await RefreshSocket();
             await socketIO.ConnectAsync();
         }
         catch
         {
+           await Task.Delay(5000);
            Connect();
         }
     }

@@ -32,8 +32,9 @@ namespace MelmeZo.Flask.Services {
                     // already off never changes the recorded status.
                     if (radio.Kind == RadioKind.WiFi && radio.State == RadioState.On) {
                         Serilog.Log.Information("Found Wi-Fi radio: " + radio.Name);
-                        await radio.SetStateAsync(RadioState.Off);
-                        deviceContextService.WifiAdapterStatus = WifiAdapterStatus.Off;
+                        // Off is recorded only when the radio allowed the change.
+                        if (await radio.SetStateAsync(RadioState.Off) == RadioAccessStatus.Allowed)
+                            deviceContextService.WifiAdapterStatus = WifiAdapterStatus.Off;
                     }
                 }
             } catch (Exception ex) {
@@ -58,7 +59,7 @@ namespace MelmeZo.Flask.Services {
                 Serilog.Log.Information("Not checking System Wi-Fi, management is disabled");
                 return;
             }
-            // Any failure is swallowed, so a failed check does not throw out of this tick.
+            // Any failure is logged and swallowed, so a failed check does not throw out of this tick.
             try {
                 RadioAccessStatus accessStatus = await Radio.RequestAccessAsync();
                 IReadOnlyList<Radio> radios = await Radio.GetRadiosAsync();
@@ -69,35 +70,38 @@ namespace MelmeZo.Flask.Services {
                         deviceContextService.WifiAdapterStatus = WifiAdapterStatus.On;
                     } 
                 }
-            } catch {
+            } catch (Exception ex) {
+                Serilog.Log.Error("Error checking system Wi-Fi: " + ex.Message);
             }
         }
 
         public static void RenewDHCPLease(string targetGatewayIP) {
             try {
                 // Only DHCP-enabled adapters hold a lease that can be released and renewed.
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration WHERE DHCPEnabled = TRUE");
-                ManagementObjectCollection adapters = searcher.Get();
+                using ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration WHERE DHCPEnabled = TRUE");
+                using ManagementObjectCollection adapters = searcher.Get();
 
                 foreach (ManagementObject adapter in adapters) {
-                    // Adapters with no IP address are skipped; WMI returns these properties as
-                    // string arrays.
-                    if (adapter["IPAddress"] != null && ((string[])adapter["IPAddress"]).Length > 0) {
-                        string[] gateways = (string[])adapter["DefaultIPGateway"];
-                        // The gateway must exactly match one entry of the adapter's gateway list
-                        // as a string.
-                        if (gateways != null && gateways.Contains(targetGatewayIP)) {
-                            Console.WriteLine($"Renewing DHCP lease for adapter: {adapter["Description"]}");
-                            // The lease is released before it is renewed, so the adapter gives up
-                            // its current address and asks for a new one.
-                            adapter.InvokeMethod("ReleaseDHCPLease", null);
-                            adapter.InvokeMethod("RenewDHCPLease", null);
+                    using (adapter) {
+                        // Adapters with no IP address are skipped; WMI returns these properties as
+                        // string arrays.
+                        if (adapter["IPAddress"] != null && ((string[])adapter["IPAddress"]).Length > 0) {
+                            string[] gateways = (string[])adapter["DefaultIPGateway"];
+                            // The gateway must exactly match one entry of the adapter's gateway list
+                            // as a string.
+                            if (gateways != null && gateways.Contains(targetGatewayIP)) {
+                                Console.WriteLine($"Renewing DHCP lease for adapter: {adapter["Description"]}");
+                                // The lease is released before it is renewed, so the adapter gives up
+                                // its current address and asks for a new one.
+                                adapter.InvokeMethod("ReleaseDHCPLease", null);
+                                adapter.InvokeMethod("RenewDHCPLease", null);
+                            }
                         }
                     }
                 }
 
             } catch (Exception ex) {
-                Console.WriteLine("An error occurred: " + ex.Message);
+                Serilog.Log.Error("Error renewing the DHCP lease: " + ex.Message);
             }
         }
     }

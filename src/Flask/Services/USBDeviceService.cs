@@ -31,8 +31,9 @@ namespace MelmeZo.Flask.Services
         public IUSBDeviceService.NewDeviceCallback NewDeviceMessage { get; set; } = null;
         public IUSBDeviceService.DeviceRemovedCallback DeviceRemovedMessage { get; set; }
         /// <summary>
-        /// Set by DRARIDEXDeviceConnected and cleared by DRARIDEXDeviceDisconnected, so the user
-        /// notice fires once for each absent-to-present change.
+        /// Starts from the check at construction, is set by DRARIDEXDeviceConnected and cleared by
+        /// DRARIDEXDeviceDisconnected, so the user notice fires once for each absent-to-present
+        /// change.
         /// </summary>
         public bool DevicePresent { get; set; } = false;
 
@@ -40,7 +41,7 @@ namespace MelmeZo.Flask.Services
         {
             this.deviceContextService = deviceContextService;
 
-            bool isPresent = CheckIfPresent();
+            DevicePresent = CheckIfPresent();
 
             wqlEventQuery = new WqlEventQuery("SELECT * FROM Win32_DeviceChangeEvent");
             // Adds a one-second WITHIN clause to the WQL query, which sets how often WMI checks
@@ -79,8 +80,9 @@ namespace MelmeZo.Flask.Services
                 {
                     // The change event does not say which device changed, so every PnP entity is
                     // listed again and matched by name.
-                    ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\CIMV2", @"SELECT * FROM Win32_PNPEntity");
-                    foreach (ManagementObject device in searcher.Get())
+                    using ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\CIMV2", @"SELECT * FROM Win32_PNPEntity");
+                    using ManagementObjectCollection devices = searcher.Get();
+                    foreach (ManagementObject device in devices)
                     {
                         string name = (string)device["Name"];
                         string deviceID = (string)device["DeviceID"];
@@ -104,11 +106,10 @@ namespace MelmeZo.Flask.Services
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Any WMI failure ends the scan, logs without exception details and changes no
-                    // state.
-                    Log.Error("Problem detecting USB devices.");
+                    // Any WMI failure ends the scan, logs its message and changes no state.
+                    Log.Error("Problem detecting USB devices: " + ex.Message);
                 }
             }
         }
@@ -118,9 +119,9 @@ namespace MelmeZo.Flask.Services
 
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\CIMV2", @"SELECT * FROM Win32_PNPEntity");
-                var d = searcher.Get();
-                foreach (ManagementObject device in searcher.Get())
+                using ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\CIMV2", @"SELECT * FROM Win32_PNPEntity");
+                using var d = searcher.Get();
+                foreach (ManagementObject device in d)
                 {
                     string deviceID = (string)device["DeviceID"];
                     string name = (string)device["Name"];
@@ -133,10 +134,10 @@ namespace MelmeZo.Flask.Services
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
                 // On failure the method returns false, just as if no device were found.
-                Log.Error("Problem detecting USB devices.");
+                Log.Error("Problem detecting USB devices: " + ex.Message);
             }
 
             return isPresent;

@@ -30,8 +30,6 @@ namespace MelmeZo.Models.Network
                 // missing match yields "Unknown Country".
                 var countryName = regions.FirstOrDefault(region => region.TwoLetterISORegionName == CountryCode)?.EnglishName ?? "Unknown Country";
 
-                var culture = new CultureInfo(CountryCode);
-
                 return countryName;
             }
         }

@@ -47,6 +47,7 @@ namespace MelmeZo.UI.MainMenu
             AdjustWindowPosition();
             SwitchToSendEmail();
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            Closed += (sender, e) => deviceContextService.StateChangeEvent.StateChangeHandler -= OnStateChanged;
         }
 
         public async void OnClick(object sender, RoutedEventArgs e)

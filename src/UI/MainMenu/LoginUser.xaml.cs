@@ -47,6 +47,7 @@ namespace MelmeZo.UI.MainMenu
             AdjustWindowPosition();
             SwitchToSendEmail();
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            Closed += (sender, e) => deviceContextService.StateChangeEvent.StateChangeHandler -= OnStateChanged;
         }
 
         ~LoginUser()
@@ -73,22 +74,21 @@ namespace MelmeZo.UI.MainMenu
                 }
                 catch (DraridexAPIError err)
                 {
-                    // ErrorLabel is already visible in this step because SwitchToSendEmail shows
-                    // it again, so setting the text is enough.
-                    ErrorLabel.Text = err.Message;
+                    // ShowError makes the label visible again, since clearing the box collapses it.
+                    ShowError(err.Message);
                     SetControlsInteractible(true);
                 }
                 catch(Exception)
                 {
-                    ErrorLabel.Text = "There was an error sending a token to your email. Please try again later.";
+                    ShowError("There was an error sending a token to your email. Please try again later.");
                     SetControlsInteractible(true);
                 }
             } else
             {
-                // Email.Text holds the typed code in this step; AuthToken gets the token id from
-                // the email request rather than the code, and the machine name is used as the
-                // device name.
-                deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.RegisterUser, new User() { UserName = Email.Text, AuthToken=tokenId?.Token_id.ToString() ?? string.Empty, DeviceName = Environment.MachineName }, Email.Text);
+                // Email.Text holds the typed code in this step and the user name is the address
+                // it was sent to; AuthToken gets the token id from the email request rather than
+                // the code, and the machine name is used as the device name.
+                deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.RegisterUser, new User() { UserName = emailUsed, AuthToken=tokenId?.Token_id.ToString() ?? string.Empty, DeviceName = Environment.MachineName }, Email.Text);
             } 
             this.Cursor = Cursors.Arrow;
         }
@@ -168,13 +168,12 @@ namespace MelmeZo.UI.MainMenu
 
         private void Email_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Empty text only clears the error and skips validation, which leaves LoginButton in
-            // its previous state.
+            // Empty text clears the error before the step's check runs.
             if (sender == Email && Email.Text.Length == 0)
             {
                 HideError();
             }
-            else if (sender == Email && !emailSent)
+            if (sender == Email && !emailSent)
             {
                 CheckEmailFieldValidity();
             }

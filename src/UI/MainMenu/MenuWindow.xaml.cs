@@ -85,11 +85,12 @@ namespace MelmeZo.UI.MainMenu
 
         /// <summary>
         /// A window that is closed without being deactivated first would otherwise leave
-        /// MainMenuOpen set to true.
+        /// MainMenuOpen set to true. A closed window stops following state changes.
         /// </summary>
         private void Window_Closed(object? sender, EventArgs e)
         {
             deviceContextService.MainMenuOpen = false;
+            deviceContextService.StateChangeEvent.StateChangeHandler -= OnStateChanged;
         }
 
         /// <summary>
@@ -269,10 +270,10 @@ namespace MelmeZo.UI.MainMenu
             // no wired connection.
             if (deviceContextService.CurrentConnection?.Data?.HasWiredConnection != true || UserSettingsHelper.ShowWifiNetworksOnEthernet == true)
             {
-                // Known networks exclude the connected one, because AddConnectedNetwork already
+                // Both lists exclude the connected network, because AddConnectedNetwork already
                 // shows it in the Connected section.
                 AddKnownNetworks(nets.Where(net => net.Known == true && net.Connected == false).ToList());
-                AddOtherNetworks(nets.Where(net => net.Known == false).ToList());
+                AddOtherNetworks(nets.Where(net => net.Known == false && net.Connected == false).ToList());
             }
             // The MAC address line is always the last item.
             AddMACAddress();

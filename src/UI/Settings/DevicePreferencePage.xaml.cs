@@ -7,6 +7,7 @@
  */
 using MelmeZo.Events;
 using MelmeZo.Events.EventArgs;
+using MelmeZo.Helpers;
 using MelmeZo.Services;
 using System.Windows;
 using System.Windows.Controls;
@@ -29,6 +30,7 @@ namespace MelmeZo.UI.Settings
             // returns; any other object makes this cast throw.
             deviceContextService = (IDeviceContextService)DataContext;
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            this.FollowStateChangesWhileLoaded(deviceContextService.StateChangeEvent, OnStateChanged);
 
             SetLoading();
             UpdateLicenseControls();

@@ -31,6 +31,7 @@ namespace MelmeZo.UI.Settings
             deviceContextService = (IDeviceContextService)DataContext;
 
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            this.FollowStateChangesWhileLoaded(deviceContextService.StateChangeEvent, OnStateChanged);
             SetAuthenticated(deviceContextService.IsAuthenticated());
         }
 
@@ -45,14 +46,18 @@ namespace MelmeZo.UI.Settings
         /// <param name="authenticated"></param>
         public void SetAuthenticated(bool authenticated)
         {
-            // Only the unauthenticated case changes the layout: it expands the manual reset card
-            // and collapses the two cards that need a connected device. A true value leaves the
-            // current layout as it is.
+            // The unauthenticated case expands the manual reset card and collapses the two cards
+            // that need a connected device; the authenticated case shows those two again.
             if (!authenticated)
             {
                 ManualResetCard.IsExpanded = true;
                 RebootCard.Visibility = Visibility.Collapsed;
                 AutomaticResetCard.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                RebootCard.Visibility = Visibility.Visible;
+                AutomaticResetCard.Visibility = Visibility.Visible;
             }
         }
 

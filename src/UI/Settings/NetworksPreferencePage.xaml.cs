@@ -36,6 +36,7 @@ namespace MelmeZo.UI.Settings
             // The handler is attached before the first fill, so a state change raised from here on
             // redraws the page.
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            this.FollowStateChangesWhileLoaded(deviceContextService.StateChangeEvent, OnStateChanged);
 
             UpdateConnectionInfo();
             UpdateNetworkList();
@@ -45,7 +46,8 @@ namespace MelmeZo.UI.Settings
 
         ~NetworksPreferencePage()
         {
-            // Detaches the handler so the service no longer calls into this page.
+            // Detaches the handler so the service no longer calls into this page; it is already
+            // off while the page is unloaded, so the page can be collected.
             deviceContextService.StateChangeEvent.StateChangeHandler -= OnStateChanged;
         }
 

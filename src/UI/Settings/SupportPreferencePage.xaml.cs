@@ -3,11 +3,13 @@
  * DataContext. Every screen change goes through SetStatus, which sets the text, icon, progress
  * ring, reference ID and button state for one LogUploadStatus. The button click shows Loading and
  * raises an UploadLogs event. OnStateChanged then turns the service's LogUploadStatus result into
- * Uploaded, Collected or Failed. Unloading the page resets it to NotStarted.
+ * Uploaded, Collected or Failed. Unloading the page resets it to NotStarted and stops its
+ * handling of state changes until it is loaded again.
  */
 using MelmeZo.Events;
 using MelmeZo.Events.Actions;
 using MelmeZo.Events.EventArgs;
+using MelmeZo.Helpers;
 using MelmeZo.Services;
 using System.Windows;
 using System.Windows.Controls;
@@ -31,6 +33,7 @@ namespace MelmeZo.UI.Settings
             // constructed. Otherwise the cast or the next line throws.
             deviceContextService = (IDeviceContextService)DataContext;
             deviceContextService.StateChangeEvent.StateChangeHandler += OnStateChanged;
+            this.FollowStateChangesWhileLoaded(deviceContextService.StateChangeEvent, OnStateChanged);
 
             SetStatus(LogUploadStatus.NotStarted);
         }
@@ -142,8 +145,8 @@ namespace MelmeZo.UI.Settings
 
         private void Page_Unloaded(object sender, RoutedEventArgs e)
         {
-            // Returning to the page shows the start state. The handler stays attached, so a result
-            // that arrives later still updates the screen.
+            // Returning to the page shows the start state. The handler is off while the page is
+            // unloaded, so a result that arrives meanwhile is not shown.
             SetStatus(LogUploadStatus.NotStarted);
         }
     }

@@ -55,6 +55,8 @@ namespace MelmeZo.UI.Updates
             // the downloading view appears only once a download has actually begun.
             Sparkle.DownloadStarted += Sparkle_DownloadStarted;
             Sparkle.DownloadFinished += Sparkle_DownloadFinished;
+            // A closed window stops following the shared updater, so only an open one installs.
+            Closed += (sender, e) => { Sparkle.DownloadStarted -= Sparkle_DownloadStarted; Sparkle.DownloadFinished -= Sparkle_DownloadFinished; };
             UpdateText.Text = $"An update is available. You are currently using version {CurrentVersion}, but the latest version is: {LatestVersion.Version}. Would you like to download and install the update now?";
         }
 

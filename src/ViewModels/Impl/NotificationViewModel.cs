@@ -8,7 +8,7 @@ namespace MelmeZo.ViewModels.Impl
     /// <summary>
     /// Turns every notification event from the service into a short toast.
     /// </summary>
-    public class NotificationViewModel : INotificationViewModel
+    public class NotificationViewModel : INotificationViewModel, IDisposable
         {
         #region Fields
         private readonly IDeviceContextService deviceContextService;
@@ -18,12 +18,20 @@ namespace MelmeZo.ViewModels.Impl
         public NotificationViewModel(IDeviceContextService deviceContextService)
             {
             this.deviceContextService = deviceContextService;
-            // The subscription keeps this instance reachable from the service, so the finalizer's
-            // unsubscribe cannot run while the service lives.
+            // The subscription keeps this instance reachable from the service until Dispose
+            // removes it; the finalizer's unsubscribe cannot run before that.
             this.deviceContextService.NotificationEvent.NotificationHandler += this.OnNotify;
             }
 
         ~NotificationViewModel()
+            {
+            this.deviceContextService.NotificationEvent.NotificationHandler -= this.OnNotify;
+            }
+
+        /// <summary>
+        /// Stops the toasts of an instance that is discarded.
+        /// </summary>
+        public void Dispose()
             {
             this.deviceContextService.NotificationEvent.NotificationHandler -= this.OnNotify;
             }
