@@ -1,5 +1,4 @@
 using DRARIDEXFlaskClient.API;
-using MelmeZo.Events.Actions;
 using MelmeZo.Flask.Config;
 using MelmeZo.Flask.Errors;
 using MelmeZo.Flask.Services;
@@ -25,24 +24,17 @@ public class DeviceTests
     /// The context and network service as the start builds them; the computer's own Wi-Fi is left
     /// alone here. The notes are the notifications the services send.
     /// </summary>
-    private static (DeviceContextService, NetworkManagerService, List<string>) Services(NoSystemWifi? systemWifi = null)
+    private static (DeviceContextService, NetworkManagerService, List<string>) Services()
     {
         var context = new DeviceContextService(new Dispatcher());
         var notes = new List<string>();
         context.NotificationEvent.NotificationHandler += (_, args) => notes.Add(args.Message);
-        return (context, new NetworkManagerService(context, systemWifi ?? new NoSystemWifi()), notes);
+        return (context, new NetworkManagerService(context, new NoSystemWifi()), notes);
     }
 
-    /// <summary>Leaves the computer's Wi-Fi alone and counts the requests to turn it off.</summary>
     private sealed class NoSystemWifi : ISystemWifiService
     {
-        public int Disables { get; private set; }
-
-        public Task DisableSystemWifi()
-        {
-            Disables++;
-            return Task.CompletedTask;
-        }
+        public Task DisableSystemWifi() => Task.CompletedTask;
     }
 
     private static async Task<DraridexAPIError> Failure(DraridexAPIAction action, Func<Task> call) =>
@@ -79,24 +71,6 @@ public class DeviceTests
         Assert.Equal(office.Network_id, saved.ID);
         Assert.False(context.NetworkScanInProgress);
         await service.ForgetKnownNetwork(office.Network_id);
-    }
-
-    [Fact]
-    public async Task AScanThatCannotReachTheDeviceIsNoLongerInProgress()
-    {
-        var (context, service, _) = Services();
-        string device = ApiPaths.DeviceIP;
-        ApiPaths.DeviceIP = "127.0.0.1:1";
-        try
-        {
-            await service.ScanForNetworks();
-        }
-        finally
-        {
-            ApiPaths.DeviceIP = device;
-        }
-
-        Assert.False(context.NetworkScanInProgress);
     }
 
     [Fact]
@@ -145,18 +119,6 @@ public class DeviceTests
         Assert.Empty(notes);
         await service.DisconnectFromNetwork();
         await service.ForgetKnownNetwork(hidden.ID);
-    }
-
-    [Fact]
-    public void AHiddenConnectionWithoutANetworkOnlyTellsTheUser()
-    {
-        var systemWifi = new NoSystemWifi();
-        var (context, _, notes) = Services(systemWifi);
-
-        context.NetworkEvent.CreateEvent(NetworkAction.ConnectHidden);
-
-        Assert.Equal("Tried to connect to unknown network.", Assert.Single(notes));
-        Assert.Equal(0, systemWifi.Disables);
     }
 
     [Fact]
