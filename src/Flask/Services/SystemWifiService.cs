@@ -47,7 +47,7 @@ namespace MelmeZo.Flask.Services {
                 Serilog.Log.Information("Not listening to System Wi-Fi, management is disabled");
                 return;
             }
-            await AysncHelpers.PeriodicAsync(
+            await AsyncHelpers.PeriodicAsync(
                 GetSystemWifiStatus,
                 TimeSpan.FromSeconds(10));
         }

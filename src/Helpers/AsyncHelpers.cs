@@ -4,7 +4,7 @@
  */
 namespace MelmeZo.Helpers;
 
-public static class AysncHelpers {
+public static class AsyncHelpers {
     public static async Task PeriodicAsync(Func<Task> action, TimeSpan interval, CancellationToken cancellationToken = default) {
         using PeriodicTimer timer = new PeriodicTimer(interval);
         while (true) {

@@ -7,7 +7,7 @@ using System.Text.Json.Serialization;
 
 namespace MelmeZo.Helpers;
 
-internal class LastChekConverter : JsonConverter<uint> {
+internal class LastCheckConverter : JsonConverter<uint> {
     public override uint Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options) {
         if (reader.TokenType == JsonTokenType.Number) {
             return (reader.TryGetUInt32(out uint intValue)) ? intValue : 0;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 /// <summary>
 /// Extension class for Enum 'DraridexAPIAction'.
 /// </summary>
-public static class DraridexAPIActionExtenstions
+public static class DraridexAPIActionExtensions
 {
     /// <summary>
     /// Gets the Description attribute-value as a 'nick-name'.
