@@ -99,8 +99,8 @@ namespace MelmeZo
         private void DeleteUser(object sender, RoutedEventArgs e)
             {
             System.Windows.Point point = WindowHelpers.CenterPoint(Window.GetWindow(this));
-            ReusableDialog resuableDialog = new ReusableDialog(point.X, point.Y);
-            bool confirmed = resuableDialog
+            ReusableDialog reusableDialog = new ReusableDialog(point.X, point.Y);
+            bool confirmed = reusableDialog
                 .SetHeader("Forget Computer")
                 .SetSubheader("Are you sure you want to forget this computer?")
                 .SetConfirmButtonTitle("Forget")

@@ -40,7 +40,7 @@ namespace MelmeZo.Flask
         /// Result of the last send; null until an email has gone out, in which case the sign-in
         /// request carries an empty AuthToken.
         /// </summary>
-        private TokenCreation? tokenId = null;
+        private TokenCreation? tokenCreation = null;
         private readonly IDeviceContextService deviceContextService;
 
         public LoginUser(IDeviceContextService deviceContextService)
@@ -88,8 +88,7 @@ namespace MelmeZo.Flask
                     // Buttons are re-enabled before switching steps so the token check inside
                     // SwitchToVerifyToken, run on the now empty box, has the final say and leaves
                     // Sign In disabled.
-                    TokenCreation tokenId = await ActivationService.SendRegisterUserEmail(Email.Text);
-                    this.tokenId = tokenId;
+                    tokenCreation = await ActivationService.SendRegisterUserEmail(Email.Text);
                     emailUsed = Email.Text;
                     EnableDisableButtons(true);
                     SwitchToVerifyToken();
@@ -112,7 +111,7 @@ namespace MelmeZo.Flask
                 deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.RegisterUser, new User()
                 {
                     UserName = emailUsed,
-                    AuthToken = tokenId?.Token_id.ToString() ?? string.Empty,
+                    AuthToken = tokenCreation?.Token_id.ToString() ?? string.Empty,
                     DeviceName = Environment.MachineName
                 },
                 Email.Text);

@@ -34,11 +34,11 @@ public static class StringHelpers {
 
         try {
             // Normalize the domain
-            email = Regex.Replace(email, @"(@)(.+)$", fi,
+            email = Regex.Replace(email, @"(@)(.+)$", NormalizeDomain,
                                   RegexOptions.None, TimeSpan.FromMilliseconds(200));
 
             // Examines the domain part of the email and normalizes it.
-            static string fi(Match match) {
+            static string NormalizeDomain(Match match) {
                 var idn = new IdnMapping();
 
                 // Pull out and process domain name (throws ArgumentException on invalid)

@@ -80,8 +80,8 @@ namespace MelmeZo.Flask.Services
                 // Uses the given IP rather than the configured device URI, so this can check an
                 // address before it becomes the active device.
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client("https://" + ip, httpClient);
-                await Client.EdgeAsync();
+                Client client = new Client("https://" + ip, httpClient);
+                await client.EdgeAsync();
                 Log.Information("Successfully retrieved edge info");
                 return true;
             }
@@ -116,11 +116,11 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
-                Edge edge = await Client.EdgeAsync();
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
+                Edge edge = await client.EdgeAsync();
                 // The two requests run one after the other. If either fails, nothing is stored and
                 // the previous DeviceConfiguration on the context stays in place.
-                Cloud cloud = await Client.CloudAsync();
+                Cloud cloud = await client.CloudAsync();
 
                 DeviceConfiguration configuration = new DeviceConfiguration
                 {
@@ -251,14 +251,14 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
                 //prevent any later state setting from our other processes since we put in this task.
                 await Task.Run(async () =>
                 {
                     // Setting Activating inside the awaited task marks the device as busy before
                     // the license POST is sent.
                     deviceContextService.DeviceState = DeviceStateEnum.Activating;
-                    Login login = await Client.LicensePOSTAsync(license);
+                    Login login = await client.LicensePOSTAsync(license);
 
                     Log.Information("Successfully POSTed license, recieved user: " + login.Id.ToString());
                     // The id and password returned by the license POST become the stored sign-in,
@@ -303,7 +303,7 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
                 // Guid.Parse runs before SaveCredential, so a login that is not a GUID throws into
                 // the catch and nothing is written to the credential store.
                 Login session = new Login
@@ -314,7 +314,7 @@ namespace MelmeZo.Flask.Services
 
                 Log.Information("Beginning username/password auth with user: " + session.Id.ToString());
 
-                await Client.SessionPOSTAsync(session);
+                await client.SessionPOSTAsync(session);
 
                 // Overwrites the single entry under CredentialTarget once the session is open, so
                 // the most recent successful sign-in becomes the one used for auto sign-in.
@@ -390,7 +390,7 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
                 using Credential credential = new Credential();
                 credential.Target = CredentialTarget;
                 credential.Type = CredentialType.Generic;
@@ -401,7 +401,7 @@ namespace MelmeZo.Flask.Services
                     credential.Load();
                     // The user deleted on the device is the one named in the stored credential,
                     // not the user currently on the context.
-                    await Client.UsersDELETE2Async(credential.Username);
+                    await client.UsersDELETE2Async(credential.Username);
                     credential.Delete(); //delete so they can't auto authenticate.
 
                     deviceContextService.NotificationEvent.Notify("Signed out successfully.");
@@ -446,11 +446,11 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
                 Log.Information("Attempting to retrieve current user...");
                 // The session can exist because the user signed in somewhere other than this app,
                 // which is why InitializeDevice checks it before using stored credentials.
-                CurrentUser user = await Client.SessionGETAsync();
+                CurrentUser user = await client.SessionGETAsync();
                 Log.Information("Successfully retrieved current user: " + user.Id.ToString());
 
                 return new Result<UserInfo>()
@@ -484,12 +484,12 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
                 // The current user is fetched first so each entry can be compared with it. If that
                 // lookup fails, no entry is marked as current, but the list is still returned.
                 Result<UserInfo> currentUser = await GetCurrentUser();
                 Log.Information("Attempting to retrieve list of users...");
-                ICollection<DRARIDEXFlaskClient.API.User> userList = await Client.UsersAllAsync();
+                ICollection<DRARIDEXFlaskClient.API.User> userList = await client.UsersAllAsync();
                 List<UserInfo> users = new List<UserInfo>();
 
                 foreach (var user in userList)
@@ -543,9 +543,9 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
                 Log.Information("Attempting to fetch device license information...");
-                LicenseState devLic = await Client.LicenseGETAsync();
+                LicenseState devLic = await client.LicenseGETAsync();
 
                 // Details holds just one key, "licensed", with the bool as text, for example
                 // "True" when the device is licensed.
@@ -582,7 +582,7 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
 
 
                 // username must be a GUID, because it is parsed into Token_id; otherwise the parse
@@ -596,7 +596,7 @@ namespace MelmeZo.Flask.Services
                     Custom = nickname
                 };
                 Log.Information("Attempting to register new user...");
-                Login user = await Client.UsersPOSTAsync(newUser);
+                Login user = await client.UsersPOSTAsync(newUser);
                 Log.Information("User POSTed successfully. Attempting to create session...");
                 // The new user's id and password, not the ones passed in, are what Authenticate
                 // saves as the stored credential.
@@ -625,9 +625,9 @@ namespace MelmeZo.Flask.Services
             {
                 using var httpClient = HttpClient.GetHttpClient();
                 Log.Information("Attempting to delete user: " + username);
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
 
-                await Client.UsersDELETE2Async(username);
+                await client.UsersDELETE2Async(username);
                 Log.Information("Successfully deleted user: " + username);
             }
             catch (Exception e)
@@ -649,9 +649,9 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
                 Log.Information("Attempting to automatically factory reset...");
-                var purgeResponse = await Client.AutomaticAsync();
+                var purgeResponse = await client.AutomaticAsync();
                 //Down stream web api has a grace period of 20 seconds in which it 
                 //cancels the timeout to allow time to respond before rebooting. Let's accomodate for that.
                 await Task.Delay(Convert.ToInt32(purgeResponse.Timeout) * 1000); //conver seconds to ms time
@@ -695,7 +695,7 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using var httpClient = HttpClient.GetHttpClient();
-                Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+                Client client = new Client(ApiPaths.DeviceURI, httpClient);
                 Log.Information("Attempting to manually factory reset with code...");
 
                 ManualPurge purgeRequest = new ManualPurge
@@ -704,7 +704,7 @@ namespace MelmeZo.Flask.Services
                 };
                 // The response is serialized to the log as-is, so its reboot flag and other fields
                 // can be seen later.
-                var purgeResponse = await Client.ManualAsync(purgeRequest);
+                var purgeResponse = await client.ManualAsync(purgeRequest);
                 Log.Information(JsonSerializer.Serialize(purgeResponse));
 
                 // Same choice as AutomaticReset: Rebooting if the device says it is restarting,
@@ -750,11 +750,11 @@ namespace MelmeZo.Flask.Services
             // the device to finish the upload.
             httpClient.Timeout = TimeSpan.FromMinutes(5);
 
-            Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+            Client client = new Client(ApiPaths.DeviceURI, httpClient);
             Log.Information("Attempting to request log upload");
             try
             {
-                var logResponse = await Client.RequestsAsync();
+                var logResponse = await client.RequestsAsync();
                 // Data holds the device's response on a normal return; the catch below also
                 // records success, but with null Data.
                 deviceContextService.LogUploadStatus = new Result<FileUploadSuccess>() { Data = logResponse };
@@ -790,11 +790,11 @@ namespace MelmeZo.Flask.Services
         public async Task Reboot()
         {
             using var httpClient = HttpClient.GetHttpClient();
-            Client Client = new Client(Flask.Config.ApiPaths.DeviceURI, httpClient);
+            Client client = new Client(ApiPaths.DeviceURI, httpClient);
             Log.Information("Attempting to reboot");
             try
             {
-                await Client.RebootAsync();
+                await client.RebootAsync();
                 // The state is set before the notification, so handlers reacting to the message
                 // already see Rebooting.
                 deviceContextService.DeviceState = DeviceStateEnum.Rebooting;

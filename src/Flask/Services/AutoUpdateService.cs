@@ -63,9 +63,9 @@ namespace MelmeZo.Flask.Services
 
         private void sparkle_UpdateDetected(object sender, UpdateDetectedEventArgs e)
         {
-            UpdateAvailableWindow mainWindow = new UpdateAvailableWindow(sparkle, e.LatestVersion, e.ApplicationConfig.InstalledVersion);
+            UpdateAvailableWindow updateWindow = new UpdateAvailableWindow(sparkle, e.LatestVersion, e.ApplicationConfig.InstalledVersion);
 
-            mainWindow.Show();
+            updateWindow.Show();
         }
     }
 }

@@ -225,7 +225,7 @@ public class NetworkManagerService : INetworkManagerService
         }
     }
 
-    public async Task<bool> ForgetKnownNetwork(int NetworkId)
+    public async Task<bool> ForgetKnownNetwork(int networkId)
     {
         try
         {
@@ -233,7 +233,7 @@ public class NetworkManagerService : INetworkManagerService
             var client = new Client(Config.ApiPaths.DeviceURI, httpClient);
             // The ID is the device's network ID: ConnectToNetwork passes the one AddNetwork
             // returned, and OnNetworkEvent passes -1 when the event carries no network.
-            await client.NetworksDELETEAsync(NetworkId);
+            await client.NetworksDELETEAsync(networkId);
             Log.Information("Successfully forgot network.");
             return true;
         }

@@ -120,8 +120,8 @@ namespace MelmeZo.Flask.Services
             try
             {
                 using ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\CIMV2", @"SELECT * FROM Win32_PNPEntity");
-                using var d = searcher.Get();
-                foreach (ManagementObject device in d)
+                using var devices = searcher.Get();
+                foreach (ManagementObject device in devices)
                 {
                     string deviceID = (string)device["DeviceID"];
                     string name = (string)device["Name"];

@@ -37,7 +37,7 @@ namespace MelmeZo.UI.MainMenu
         /// Result of the email request, whose Token_id is sent as the AuthToken on sign-in; it is
         /// assigned only after a successful send.
         /// </summary>
-        private TokenCreation tokenId = null!;
+        private TokenCreation tokenCreation = null!;
 
 
         public LoginUser(IDeviceContextService deviceContextService)
@@ -66,8 +66,7 @@ namespace MelmeZo.UI.MainMenu
                 {
                     // The token, address and flag are stored only when this request succeeds; on
                     // failure the dialog stays in the email step.
-                    var tokenCreation = await ActivationService.SendRegisterUserEmail(Email.Text);
-                    tokenId = tokenCreation;
+                    tokenCreation = await ActivationService.SendRegisterUserEmail(Email.Text);
                     emailUsed = Email.Text;
                     SetControlsInteractible(true);
                     SwitchToVerifyToken();
@@ -88,7 +87,7 @@ namespace MelmeZo.UI.MainMenu
                 // Email.Text holds the typed code in this step and the user name is the address
                 // it was sent to; AuthToken gets the token id from the email request rather than
                 // the code, and the machine name is used as the device name.
-                deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.RegisterUser, new User() { UserName = emailUsed, AuthToken=tokenId?.Token_id.ToString() ?? string.Empty, DeviceName = Environment.MachineName }, Email.Text);
+                deviceContextService.AuthenticationEvent.CreateEvent(AuthenticationAction.RegisterUser, new User() { UserName = emailUsed, AuthToken=tokenCreation?.Token_id.ToString() ?? string.Empty, DeviceName = Environment.MachineName }, Email.Text);
             } 
             this.Cursor = Cursors.Arrow;
         }

@@ -31,11 +31,11 @@ namespace MelmeZo.UI.MainMenu.Components
                 PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        public MenuSectionTitle(string Title)
+        public MenuSectionTitle(string title)
         {
             // The backing field is written directly, before InitializeComponent, so no
             // PropertyChanged is raised for the initial title.
-            _title = Title;
+            _title = title;
             InitializeComponent();
         }
     }
