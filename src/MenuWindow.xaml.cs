@@ -208,8 +208,7 @@ namespace MelmeZo
                         FontWeight = FontWeights.DemiBold,
                         Margin = new Thickness(0.0, 0.0, 0.0, 4.0)
                     };
-                    TextBlock title = titleBlock;
-                    WifiAPs.Items.Add(title);
+                    WifiAPs.Items.Add(titleBlock);
                 }
                 if (MenuSubtitleText != null)
                 {
@@ -221,8 +220,7 @@ namespace MelmeZo
                         TextWrapping = TextWrapping.Wrap,
                         Margin = new Thickness(0.0, 0.0, 0.0, 8.0)
                     };
-                    TextBlock body = bodyBlock;
-                    WifiAPs.Items.Add(body);
+                    WifiAPs.Items.Add(bodyBlock);
                 }
                 // Warnings are listed only for an authenticated user, even when the service holds
                 // some.
@@ -336,7 +334,6 @@ namespace MelmeZo
                         WifiAPs.Items.Add(item);
                     }
                 }
-                ItemCollection items = WifiAPs.Items;
                 // The link uses a command rather than a click handler. CanExecute always returns
                 // true, so the link is never disabled.
                 Wpf.Ui.Controls.Hyperlink button = new()
@@ -352,7 +349,7 @@ namespace MelmeZo
                         }
                     }
                 };
-                items.Add(button);
+                WifiAPs.Items.Add(button);
                 if (deviceContextService.DeviceConfiguration != null)
                 {
                     WifiAPs.Items.Add(new TextBlock()
@@ -469,10 +466,9 @@ namespace MelmeZo
 
         private void HiddenNetwork_Click()
         {
-            HiddenNetwork hidden = new HiddenNetwork { };
+            HiddenNetwork hidden = new HiddenNetwork();
             // Only an explicit true result connects. False or null does nothing.
-            bool? dialogResult = hidden.ShowDialog();
-            if (dialogResult == true)
+            if (hidden.ShowDialog() == true)
             {
                 // A hidden network is not in the scan, so it has no access points. The password is
                 // turned into a plain string for the event.

@@ -80,7 +80,7 @@ namespace MelmeZo.Flask
             {
                 try
                 {
-                    bool sendEmail = await ActivationService.SendActivateLicenseEmail(Email.Text);
+                    await ActivationService.SendActivateLicenseEmail(Email.Text);
                     emailUsed = Email.Text;
                     SwitchToVerifyToken();
                     EnableDisableButtons(true);

@@ -95,8 +95,8 @@ namespace MelmeZo.Flask.Services
                     await Task.Delay(1000);
                     // Each retry waits one second first, so a device that keeps answering 503
                     // causes ten requests and ten one-second waits before false is returned.
-                    return await ScanForDevice(ip, shouldRetry, attempt = attempt + 1);
-                };
+                    return await ScanForDevice(ip, shouldRetry, attempt + 1);
+                }
                 Log.Error(e.Message, e.StackTrace);
                 return false;
             }
@@ -341,7 +341,7 @@ namespace MelmeZo.Flask.Services
                 // learns of the failure through the state change.
                 var error = APIErrorHelper.GetDraridexAPIError(DraridexAPIAction.createSession, e);
 
-                deviceContextService.StateChangeEvent.ChangeState(MelmeZo.Events.StateUpdate.User, error.Message, DraridexAPIAction.createSession);
+                deviceContextService.StateChangeEvent.ChangeState(StateUpdate.User, error.Message, DraridexAPIAction.createSession);
                 return false;
             }
         }
@@ -849,7 +849,7 @@ namespace MelmeZo.Flask.Services
             switch (args.Action)
             {
                 case AuthenticationAction.Authenticate:
-                    if (args.User == null || args.Password == (null))
+                    if (args.User == null || args.Password == null)
                     {
                         deviceContextService.NotificationEvent.Notify("Tried to authenticate but username and/or password missing.");
                     }
@@ -859,7 +859,7 @@ namespace MelmeZo.Flask.Services
                     await Deauthenticate();
                     break;
                 case AuthenticationAction.RegisterUser:
-                    if (args.User == null || args.Password == (null))
+                    if (args.User == null || args.Password == null)
                     {
                         deviceContextService.NotificationEvent.Notify("Tried to authenticate but username and/or password missing.");
                     }
@@ -881,7 +881,7 @@ namespace MelmeZo.Flask.Services
                 case AuthenticationAction.ActivateLicense:
                     // Activation is skipped, with a notice, when there is no user or the token is
                     // empty, so no request is sent in that case.
-                    if (args.User == null || args.User.AuthToken == (string.Empty))
+                    if (args.User == null || args.User.AuthToken == string.Empty)
                     {
                         deviceContextService.NotificationEvent.Notify("Missing information needed to activate license");
                         break;

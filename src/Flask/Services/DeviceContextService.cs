@@ -90,7 +90,7 @@ namespace MelmeZo.Flask.Services
             if (networkWarnings.Where(warn => warn.Title == warning.Title).Count() == 0) {
                 // Only severities whose numeric value is above 1 raise a notification; the rest
                 // are listed silently.
-                if ((int)warning.Severity > 1) {
+                if (warning.Severity > NetworkWarningSeverity.Low) {
                     NotificationEvent.Notify(warning.Description);
                 }
                 networkWarnings.Add(warning);

@@ -219,8 +219,6 @@ public class NetworkManagerService : INetworkManagerService
         }
         catch (Exception e)
         {
-            DraridexError error = APIErrorHelper.GetDraridexAPIError(DraridexAPIAction.getConnection,e);
-
             Log.Error("Failed to get current network with error: " + e.ToString());
         }
     }
@@ -277,7 +275,6 @@ public class NetworkManagerService : INetworkManagerService
         catch (Exception e)
         {
             Log.Error("Failed to request known networks with error: " + e.ToString());
-            DraridexError error = APIErrorHelper.GetDraridexAPIError(DraridexAPIAction.getAllSavedNetworks,e);
             return new();
         }
     }
@@ -341,7 +338,7 @@ public class NetworkManagerService : INetworkManagerService
                         deviceContextService.NotificationEvent.Notify("Tried to connect to unknown network.");
                         break;
                 }
-                await ConnectToHiddenNetwork(args.Network ?? new Network(), args.Password, args.Remember ?? false);
+                await ConnectToHiddenNetwork(args.Network, args.Password, args.Remember ?? false);
 
                 break;
             case NetworkAction.Disconnect:

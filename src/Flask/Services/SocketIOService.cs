@@ -294,7 +294,7 @@ public class SocketIOService : IWebSocketService
         Log.Information($"Got Socket Alert: {responseString}", "Alert");
         if(alert is null) return;
 
-        switch ((int)alert.Code)
+        switch (alert.Code)
         {
             case 4: // intercepted traffic
                 deviceContextService.NotificationEvent.Notify("Draridex has detected a security issue on your current network.");

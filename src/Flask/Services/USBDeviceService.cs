@@ -85,7 +85,6 @@ namespace MelmeZo.Flask.Services
                     foreach (ManagementObject device in devices)
                     {
                         string name = (string)device["Name"];
-                        string deviceID = (string)device["DeviceID"];
                         if (name != null)
                         {
                             if (name.Contains(@"UsbNcm"))

@@ -61,7 +61,7 @@ namespace MelmeZo.UI.MainMenu
             {
                 try
                 {
-                    var res = await ActivationService.SendActivateLicenseEmail(Email.Text);
+                    await ActivationService.SendActivateLicenseEmail(Email.Text);
                     emailUsed = Email.Text;
                     SetControlsInteractible(true);
                     SwitchToVerifyToken();

@@ -9,7 +9,6 @@ using MelmeZo.Events.Actions;
 using MelmeZo.Helpers;
 using MelmeZo.Models.Device;
 using MelmeZo.Services;
-using System.Collections.ObjectModel;
 using System.Windows;
 using Wpf.Ui.Controls.Navigation;
 using Wpf.Ui.Controls.Window;
@@ -51,7 +50,6 @@ namespace MelmeZo.UI.Settings
 
         private void UpdateNavigationItems()
         {
-            ObservableCollection<NavigationViewItem> navigationItems = new();
             bool isAuthenticated = deviceContextService.IsAuthenticated();
 
             // Networks and Computers appear only when authenticated. Manage is hidden only when

@@ -54,7 +54,6 @@ namespace MelmeZo.UI.Settings
                     ReferenceIDField.Text = "";
                     ReferenceIDContainer.Visibility = Visibility.Collapsed;
                     ProgressIndicator.Visibility = Visibility.Collapsed;
-                    ProgressIndicator.Visibility = Visibility.Collapsed;
                     UploadIcon.Visibility = Visibility.Visible;
                     UploadIcon.Symbol = SymbolRegular.SlideArrowUp24;
                     UploadButton.IsEnabled = true;
