@@ -1,7 +1,7 @@
 /*
  * Runs a two-step sign-in window. The first step asks ActivationService to email a token and keeps
  * the returned TokenCreation. The second step reuses the same text box for a six-digit token and
- * raises a Login authentication event on the shared device context service. The emailSent flag
+ * raises a RegisterUser authentication event on the device context service. The emailSent flag
  * chooses which validity rule, error path and button label apply, and the SwitchTo methods set it
  * before changing the box's text so the TextChanged handler applies the matching rule. Errors from
  * creating the user come back through the state-change event and are shown in the error label.

@@ -104,7 +104,7 @@ namespace MelmeZo.Helpers
         }
 
         /// <summary>
-        /// 获取操作系统的友好名称（如 Windows 10 / Windows 11）
+        /// Gets the operating system's friendly name, such as Windows 10 or Windows 11.
         /// </summary>
         public static string FriendlyName(this OperatingSystem operatingSystem)
         {

@@ -10,7 +10,7 @@ using DRARIDEXFlaskClient.API;
 namespace MelmeZo.Models.Network
 {
     /// <summary>
-    /// DescribES current network the device is connected to
+    /// Describes current network the device is connected to
     /// </summary>
     public class Connection
     {
