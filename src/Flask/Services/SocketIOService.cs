@@ -12,7 +12,6 @@ using System.Text.Json;
 using MelmeZo.Events.Actions;
 using MelmeZo.Flask.Config;
 using MelmeZo.Flask.WebSocket;
-using MelmeZo.Models.Activation;
 using MelmeZo.Models.Device;
 using MelmeZo.Models.Network;
 using MelmeZo.Models.Websocket;

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using MelmeZo.Helpers;
 using MelmeZo.Models.Device;
-using MelmeZo.UI.MainMenu.Pages;
-using MelmeZo.Models.Common;
 using MelmeZo.Models.Network;
 using MelmeZo.Services;
 
