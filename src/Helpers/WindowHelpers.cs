@@ -3,8 +3,7 @@
  * window bounds and the desktop work area. Centring moves a window so its middle sits at half the
  * work area's width and height. It also closes every open window, keeps a page's state-change
  * handler only while the page is loaded, and reads the system's display name through a management
- * query. Window lookups read Application.Current, so they need a running
- * WPF application.
+ * query. Window lookups read Application.Current, so they need a running WPF application.
  */
 using System;
 using System.Linq;

@@ -88,8 +88,7 @@ namespace MelmeZo.Flask.Services
             // Duplicates are judged by Title only: a second warning with an existing title is
             // dropped with no notification and no event.
             if (networkWarnings.Where(warn => warn.Title == warning.Title).Count() == 0) {
-                // Only severities whose numeric value is above 1 raise a notification; the rest
-                // are listed silently.
+                // Only severities above Low raise a notification; the rest are listed silently.
                 if (warning.Severity > NetworkWarningSeverity.Low) {
                     NotificationEvent.Notify(warning.Description);
                 }
